@@ -1,4 +1,5 @@
 using UnityEngine;
+using EVVONEX;
 using UnityEngine.UI;
 
 public class CheckToggleGroup : MonoBehaviour {

@@ -1,6 +1,6 @@
 using UnityEngine;
+using EVVONEX;
 using UnityEngine.UI;
-using DG.Tweening;
 
 public class Dradetix_Loot2D : MonoBehaviour
 {

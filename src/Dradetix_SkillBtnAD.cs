@@ -1,4 +1,5 @@
 using UnityEngine;
+using EVVONEX;
 using System.Collections;
 using UnityEngine.Advertisements;
 

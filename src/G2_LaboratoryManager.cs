@@ -1,9 +1,6 @@
-using Bleeding.Managers;
-using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using EVVONEX;
-using BF.Input;
 
 /// <summary>
 /// Assigns each lab panel its sibling index under "LaboratoryContents" as its ID, once on Awake.

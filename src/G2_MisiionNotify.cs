@@ -1,4 +1,3 @@
-using Bleeding.Managers;
 using EVVONEX;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Text;
 using EVVONEX;
-using Bleeding.Managers;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,0 +1,28 @@
+// Replacement for the TableCodeGen plug-in: turns a CSV table into the C# source of a class with
+// one public field per header column, typed from the first data row (int, float, else string).
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+
+public static class TableCodeGen
+{
+    public static string Generate(string csvText, string className)
+    {
+        string[] lines = csvText.Replace("\r", "").Split('\n').Where(l => l.Trim().Length > 0).ToArray();
+        string[] header = lines[0].Split(',');
+        string[] first = lines.Length > 1 ? lines[1].Split(',') : new string[0];
+        var sb = new StringBuilder();
+        sb.AppendLine("public class " + className);
+        sb.AppendLine("{");
+        for (int i = 0; i < header.Length; i++)
+        {
+            string cell = i < first.Length ? first[i].Trim() : "";
+            string type = int.TryParse(cell, NumberStyles.Integer, CultureInfo.InvariantCulture, out _) ? "int"
+                : float.TryParse(cell, NumberStyles.Float, CultureInfo.InvariantCulture, out _) ? "float" : "string";
+            sb.AppendLine("\tpublic " + type + " " + header[i].Trim() + ";");
+        }
+        sb.AppendLine("}");
+        return sb.ToString();
+    }
+}
