@@ -8,6 +8,9 @@ using UnityEngine.Events;
 
 namespace UnityEngine.Events
 {
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
     public abstract class UnityEventBase
     {
         internal abstract UnityEventBase Copy();
@@ -15,20 +18,20 @@ namespace UnityEngine.Events
 
     public class UnityEvent : UnityEventBase
     {
-        List<Action> listeners = new List<Action>();
-        public void AddListener(Action call) { listeners.Add(call); }
-        public void RemoveListener(Action call) { listeners.Remove(call); }
+        List<UnityAction> listeners = new List<UnityAction>();
+        public void AddListener(UnityAction call) { listeners.Add(call); }
+        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void RemoveAllListeners() { listeners.Clear(); }
-        public void Invoke() { foreach (Action a in listeners.ToList()) a(); }
+        public void Invoke() { foreach (UnityAction a in listeners.ToList()) a(); }
         internal override UnityEventBase Copy() { return new UnityEvent { listeners = listeners.ToList() }; }
     }
 
     public class UnityEvent<T> : UnityEventBase
     {
-        List<Action<T>> listeners = new List<Action<T>>();
-        public void AddListener(Action<T> call) { listeners.Add(call); }
-        public void RemoveListener(Action<T> call) { listeners.Remove(call); }
-        public void Invoke(T arg) { foreach (Action<T> a in listeners.ToList()) a(arg); }
+        List<UnityAction<T>> listeners = new List<UnityAction<T>>();
+        public void AddListener(UnityAction<T> call) { listeners.Add(call); }
+        public void RemoveListener(UnityAction<T> call) { listeners.Remove(call); }
+        public void Invoke(T arg) { foreach (UnityAction<T> a in listeners.ToList()) a(arg); }
         internal override UnityEventBase Copy() { return new UnityEvent<T> { listeners = listeners.ToList() }; }
     }
 }
