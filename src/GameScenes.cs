@@ -433,7 +433,7 @@ public static class GameScenes
     static GameObject Loot(string name)
     {
         GameObject go = Go(name, null, false);
-        go.AddComponent<SpriteRenderer>().sprite = Dradetix_Resource.GetSprite("Icon_Box");
+        go.AddComponent<SpriteRenderer>();
         G2_ItemLoot loot = go.AddComponent<G2_ItemLoot>();
         loot.poolItemName = name;
         G2_Bullet01 mover = go.AddComponent<G2_Bullet01>();
