@@ -29,6 +29,7 @@ public class G2_ExplorationNotify : MonoBehaviour
 
     private void OnDisable()
     {
+        EventManager.OnCheckEverySecound -= Check;
     }
 
     void SpendTimeCheck()
@@ -106,8 +107,8 @@ public class G2_ExplorationNotify : MonoBehaviour
         {
             _curTime = BF_Singleton<BF_DataManager>.Instance.playerData._ExplorationInfo[i].time;
 
-            // Ready means a timer of exactly zero; timers only reach it by the clamp above.
-            if (_curTime == 0)
+            // Ready means a timer at or below zero, as G2_Exploration counts it; a new save starts at -1.
+            if (_curTime <= 0)
             {
                 _numExploration++;
             }
@@ -128,9 +129,6 @@ public class G2_ExplorationNotify : MonoBehaviour
         }
 
         NotifiyEnable();
-
-        // Check unsubscribes after its first run, so the badge reflects a single check only.
-        EventManager.OnCheckEverySecound -= Check;
     }
 
     void NotifiyEnable()

@@ -46,7 +46,6 @@ public class ItemManager : MonoBehaviour
 					
 				int jewel =  UnityEngine.Random.RandomRange(BF_Singleton<BF_Table>.Instance.GetTblItem(itemID).value1,BF_Singleton<BF_Table>.Instance.GetTblItem(itemID).value2);
 				
-				// Jewel and coin coupons share the _EffectInfo[6] bonus.
 				int jewelbonus = (int)(jewel * (1 + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[6].value));
 				BF_Singleton<BF_DataManager>.Instance.playerData._jewel += jewelbonus;
 				EventManager.ChangeJewel(BF_Singleton<BF_DataManager>.Instance.playerData._jewel);
@@ -56,7 +55,7 @@ public class ItemManager : MonoBehaviour
 		case ItemType.CoinCoupon:
 			{
 				int coin =  UnityEngine.Random.RandomRange(BF_Singleton<BF_Table>.Instance.GetTblItem(itemID).value1,BF_Singleton<BF_Table>.Instance.GetTblItem(itemID).value2);
-				int coinbonus = (int)(coin * (1 + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[6].value));
+				int coinbonus = (int)(coin * (1 + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[7].value));
 				BF_Singleton<BF_DataManager>.Instance.playerData._coin += coinbonus;
 				EventManager.ChangeCoin(BF_Singleton<BF_DataManager>.Instance.playerData._coin);
 				Notify(itemID,coinbonus);
