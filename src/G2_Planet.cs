@@ -50,7 +50,8 @@ public class G2_Planet : MonoBehaviour
     {
         PlayerData data = BF_DataManager.Instance.playerData;
 
-        // Mission slot 2 counts every monster, slot 3 the bosses.
+        // The tenth monster of a planet is its boss; mission slot 2 counts every monster, slot 3 the bosses.
+        data._isBoss = data._monsterID == 9;
         data._missionInfo[2].currentValue++;
         if (data._isBoss)
         {
@@ -93,7 +94,6 @@ public class G2_Planet : MonoBehaviour
         PlayerData data = BF_DataManager.Instance.playerData;
         var monster = BF_Table.Instance.GetTblPlanet(data._planetID).Monster[data._monsterID];
 
-        // The tenth monster of a planet is its boss.
         data._isBoss = data._monsterID == 9;
         _monster.sprite = Dradetix_Resource.GetSprite(BF_Table.Instance.GetTblResource(monster.ResourceID).resource);
         ShowHP();

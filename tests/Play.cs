@@ -13,6 +13,8 @@ using UnityEngine.UI;
 public static class Play
 {
     public static string DataPath;
+    /// <summary>What the game wrote to the error output since Start: the exceptions the engine caught.</summary>
+    public static StringWriter Errors = new StringWriter();
 
     /// <summary>Forgets every static of the game and the stand-in, then loads scene 0 with an empty save (or the given one).</summary>
     public static void Start(string dataPath = null, bool load = true)
@@ -33,6 +35,8 @@ public static class Play
                                    typeof(BF_Singleton_MonoBehaviour<BF_App>), typeof(BF_Singleton_MonoBehaviour<BF_CheatKey>) })
             t.GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         UnityEngine.Advertisements.Advertisement.Reset();
+        File.AppendAllText("/tmp/errs.log", Errors.ToString());
+        Console.SetError(Errors = new StringWriter());
         DataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         EngineHost.Reset(DataPath);
         UnityEngine.Random.InitState(7);

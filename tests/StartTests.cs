@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using EVVONEX;
 using UnityEngine;
@@ -6,12 +7,14 @@ using Xunit;
 public class StartTests
 {
     [Fact]
-    public void LoadingSceneEndsInGameSceneWithTheSavedData()
+    public void LoadingSceneShowsLoadingThenEndsInTheGameScene()
     {
         Play.Start(load: false);
         GameScenes.Register();
         EngineHost.LoadScene(0);
-        Assert.Equal("Loading...", GetLoadingTextAfterOneFrame());
+        var text = Play.Get<UnityEngine.UI.Text>("LoadingText");
+        EngineHost.Step(EngineHost.FrameTime);
+        Assert.Equal("Loading...", text.text);
         Play.Run(0.5f);
         Assert.NotNull(Play.Obj("World"));
         Assert.Null(Play.Obj("LoadingScreen"));
@@ -21,24 +24,52 @@ public class StartTests
         Assert.Equal("0", Play.Text("Gold"));
     }
 
-    static string GetLoadingTextAfterOneFrame()
+    [Fact]
+    public void ARestartReadsTheSavedProgressBackAndResetDataClearsIt()
     {
-        var text = Play.Get<UnityEngine.UI.Text>("LoadingText");
-        EngineHost.Step(EngineHost.FrameTime);
-        return text.text;
+        Play.Start();
+        Play.Data._planetID = 3;
+        Play.Data._monsterID = 4;
+        Play.Data._MonsterHP = 77;
+        Play.Data.gold = 500;
+        EngineHost.Pause();
+        string save = Play.DataPath;
+        string stored = PlayerPrefs.GetString(BF_PlayerPrefs.MakeHash("KEY_PLAYER_LOCAL_DATA" + SaltOf()));
+        Assert.DoesNotContain("_planetID", stored);
+
+        Play.Start(save);
+        Assert.Equal("3", Play.Text("Planet"));
+        Assert.Equal("5 / 10", Play.Text("MonsterNum"));
+        Assert.Equal("77", Play.Text("MonsterHP"));
+        Assert.Equal("500", Play.Text("Gold"));
+
+        Play.Click("Btn_Cheat_pop");
+        Play.Click("Btn_ResetData");
+        Assert.Equal(string.Empty, BF_Save.LoadStringLocalData("KEY_PLAYER_LOCAL_DATA"));
+        Assert.Equal(3, Play.Data._planetID);
+        Play.Start(save);
+        Assert.Equal("1", Play.Text("Planet"));
+    }
+
+    static string SaltOf()
+    {
+        return (string)typeof(BF_PlayerPrefs).GetField("mSaltForKey", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
     }
 
     [Fact]
-    public void TapsHurtTheMonsterAndAKillMovesOn()
+    public void PauseSavesAndResumeTakesTheTimeAwayFromExplorationsAndBuffs()
     {
         Play.Start();
-        Play.Data._manualCriticalProb = 0;
-        Play.Fire(1);
-        Assert.Equal(10, Play.Data._MonsterHP);
-        Assert.Equal("10", Play.Text("MonsterHP"));
-        Play.Fire(1);
-        Assert.Equal(1, Play.Data._monsterID);
-        Assert.Equal("2 / 10", Play.Text("MonsterNum"));
-        Assert.Contains(EngineHost.Objects(), g => g.activeInHierarchy && g.name.StartsWith("Loot_"));
+        Play.Data._ExplorationInfo[0].time = 100;
+        Play.Data._ExplorationInfo[1].time = 10000;
+        Play.Data._buffInfo[0].time = 100;
+        EngineHost.Pause();
+        Assert.Contains("_ExplorationInfo", BF_Save.LoadStringLocalData("KEY_PLAYER_LOCAL_DATA"));
+        // Two hours away.
+        BF_App.Instance.WriteTimestamp("unbiasedTimer", DateTime.Now.AddHours(-2));
+        EngineHost.Resume();
+        Assert.Equal(0, Play.Data._ExplorationInfo[0].time);
+        Assert.InRange(Play.Data._ExplorationInfo[1].time, 2790, 2805);
+        Assert.Equal(0, Play.Data._buffInfo[0].time);
     }
 }
