@@ -83,6 +83,13 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour
     {
         public bool interactable = true;
+
+        /// <summary>As the event system does, an exception of a click's handler is written to the error output.</summary>
+        protected static void Handle(Action handler)
+        {
+            try { handler(); }
+            catch (Exception e) { Debug.LogException(e); }
+        }
     }
 
     public class Button : Selectable, IPointerClickHandler
@@ -92,7 +99,7 @@ namespace UnityEngine.UI
 
         public void OnPointerClick(PointerEventData eventData)
         {
-            if (isActiveAndEnabled && interactable) onClick.Invoke();
+            if (isActiveAndEnabled && interactable) Handle(onClick.Invoke);
         }
     }
 
@@ -124,7 +131,7 @@ namespace UnityEngine.UI
 
         public void OnPointerClick(PointerEventData eventData)
         {
-            if (isActiveAndEnabled && interactable) isOn = !isOn;
+            if (isActiveAndEnabled && interactable) Handle(() => isOn = !isOn);
         }
     }
 
