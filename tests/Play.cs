@@ -35,7 +35,6 @@ public static class Play
                                    typeof(BF_Singleton_MonoBehaviour<BF_App>), typeof(BF_Singleton_MonoBehaviour<BF_CheatKey>) })
             t.GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         UnityEngine.Advertisements.Advertisement.Reset();
-        File.AppendAllText("/tmp/errs.log", Errors.ToString());
         Console.SetError(Errors = new StringWriter());
         DataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         EngineHost.Reset(DataPath);
