@@ -1,5 +1,7 @@
 using UnityEngine;
 
+namespace EVVONEX;
+
 public class BF_Singleton<T> where T : new()
 {
     protected BF_Singleton() { }

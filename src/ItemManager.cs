@@ -19,7 +19,7 @@ public class ItemManager : MonoBehaviour
 	void Awake()
 	{
 		// Notify reloads the language on every message anyway.
-		_lang = BF_Singleton_MonoBehaviour<EVVONEX.BF_App>.Instance.LoadLanguage ();
+		_lang = EVVONEX.BF_Singleton_MonoBehaviour<EVVONEX.BF_App>.Instance.LoadLanguage ();
 	
 	}
 
@@ -223,9 +223,9 @@ public class ItemManager : MonoBehaviour
 		// Only items with notify > 0 report. notify is also the string id for the message.
 		if(BF_Singleton<BF_Table>.Instance.GetTblItem(itemID).notify > 0)
 		{
-			_lang = BF_Singleton_MonoBehaviour<EVVONEX.BF_App>.Instance.LoadLanguage ();
-			string resource = BF_Singleton<EVVONEX.BF_Table>.Instance.GetTblResource(BF_Singleton<EVVONEX.BF_Table>.Instance.GetTblItem(itemID).resourceID).resource;
-			string text = BF_Singleton<EVVONEX.BF_Table>.Instance.GetTblStringCommon(BF_Singleton<EVVONEX.BF_Table>.Instance.GetTblItem(itemID).notify).language[_lang].str;
+			_lang = EVVONEX.BF_Singleton_MonoBehaviour<EVVONEX.BF_App>.Instance.LoadLanguage ();
+			string resource = EVVONEX.BF_Singleton<EVVONEX.BF_Table>.Instance.GetTblResource(EVVONEX.BF_Singleton<EVVONEX.BF_Table>.Instance.GetTblItem(itemID).resourceID).resource;
+			string text = EVVONEX.BF_Singleton<EVVONEX.BF_Table>.Instance.GetTblStringCommon(EVVONEX.BF_Singleton<EVVONEX.BF_Table>.Instance.GetTblItem(itemID).notify).language[_lang].str;
 			Dradetix_NotifyManager.instance.Add(resource, text, 5.0f, false);
 
             // The exploration result list is filled only when that manager exists.
