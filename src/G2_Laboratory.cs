@@ -84,21 +84,7 @@ public class G2_Laboratory : MonoBehaviour
             tbl_Skill skill = BF_Table.Instance.GetTblSkill(BF_DataManager.Instance.playerData._SkillInfo[info.skillID].skillNom);
             _LockbtnTitle.text = BF_Table.Instance.GetTblStringCommon(2885).language[_lang].str;
             _LockbtnText.text = skill.unLockLevel.ToString();
-            Lockbtn.interactable = BF_DataManager.Instance.playerData._planetID >= skill.unLockLevel && CanPay((Currency)skill.priceType, skill.price);
-        }
-    }
-
-    bool CanPay(Currency type, int price)
-    {
-        PlayerData data = BF_DataManager.Instance.playerData;
-        switch (type)
-        {
-            case Currency.ByJewel:
-                return data._jewel >= price;
-            case Currency.ByCoin:
-                return data._coin >= price;
-            default:
-                return data.gold >= price;
+            Lockbtn.interactable = BF_DataManager.Instance.playerData._planetID >= skill.unLockLevel;
         }
     }
 
