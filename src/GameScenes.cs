@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using EVVONEX;
 using UnityEngine;
@@ -190,17 +189,14 @@ public static class GameScenes
         G2_LabPreView labPreviewer = labPreview.AddComponent<G2_LabPreView>();
         Wire(labPreviewer, "LabPreView");
         Transform labRows = Go("LaboratoryContents", lab.transform).transform;
-        G2_Laboratory firstLab = null;
         for (int i = 0; i < 8; i++)
         {
             G2_Laboratory row = Go("Lab" + i, labRows).AddComponent<G2_Laboratory>();
             row._labPreViewPop = labPreview;
             Wire(row, "Lab" + i, "_btn", "_LockbtnObj");
             row._Icon.gameObject.AddComponent<Button>();
-            if (firstLab == null)
-                firstLab = row;
         }
-        labPreviewer._gameObject = firstLab.gameObject;
+        labPreviewer._gameObject = labRows.GetChild(0).gameObject;
         G2_LabNotify labNotify = Badge<G2_LabNotify>(menu, "Laboratory_pop");
         labNotify._tabbNotify = Go("Badge", labNotify.transform, false);
         G2_LabSubNofity labSub = Go("LabSubNotify", lab.transform).AddComponent<G2_LabSubNofity>();
