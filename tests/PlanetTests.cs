@@ -30,6 +30,19 @@ public class PlanetTests
     }
 
     [Fact]
+    public void ACriticalHitShowsItsLargerNumberInAnotherColour()
+    {
+        Play.Start();
+        Play.Data._manualCriticalProb = 100;
+        Play.Data._MonsterHP = 100;
+        Play.Fire(1);
+        Assert.Equal(100 - 15, Play.Data._MonsterHP);
+        TextMesh text = Play.Get<TextMesh>("flyingText(Clone)");
+        Assert.Equal("15", text.text);
+        Assert.Equal((Color)Play.Get<G2_Planet>("Planet")._criticalColor, text.color);
+    }
+
+    [Fact]
     public void KillingTheBossDropsItsBoxAndStartsTheNextPlanet()
     {
         Play.Start();
