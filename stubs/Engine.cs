@@ -251,7 +251,6 @@ namespace UnityEngine
                 LoadScene(s);
                 pendingOp.isDone = true;
             }
-            Input.EndFrame();
         }
 
         static void Triggers()

@@ -9,7 +9,6 @@ namespace UnityEngine
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static Vector2 zero { get { return new Vector2(0, 0); } }
-        public static Vector2 one { get { return new Vector2(1, 1); } }
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
         public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
@@ -63,7 +62,6 @@ namespace UnityEngine
         public Color(float r, float g, float b) : this(r, g, b, 1) { }
         public static Color clear { get { return new Color(0, 0, 0, 0); } }
         public static Color white { get { return new Color(1, 1, 1, 1); } }
-        public static Color black { get { return new Color(0, 0, 0, 1); } }
         public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
         public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
     }
@@ -101,7 +99,6 @@ namespace UnityEngine
         public const float Deg2Rad = 0.01745329f;
         public static float Min(float a, float b) { return a < b ? a : b; }
         public static int Min(int a, int b) { return a < b ? a : b; }
-        public static float Max(float a, float b) { return a > b ? a : b; }
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
@@ -117,7 +114,6 @@ namespace UnityEngine
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
         public static int RandomRange(int min, int max) { return Range(min, max); }
         public static float RandomRange(float min, float max) { return Range(min, max); }
-        public static float value { get { return (float)rng.NextDouble(); } }
         public static Vector2 insideUnitCircle
         {
             get

@@ -167,7 +167,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine(this, routine);
+            var co = new Coroutine(routine);
             routines.Add(co);
             co.Step();
             return co;
@@ -189,14 +189,13 @@ namespace UnityEngine
 
     public sealed class Coroutine : YieldInstruction
     {
-        internal MonoBehaviour owner;
         internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
         internal object waitingOn;
         internal float resumeAt;
         internal int lastFrame = Engine.frame;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); }
+        internal Coroutine(IEnumerator routine) { stack.Push(routine); }
 
         internal bool Ready()
         {
@@ -247,7 +246,6 @@ namespace UnityEngine
             get { return _parent == null ? _localPosition : _parent.position + _localPosition; }
             set { _localPosition = _parent == null ? value : value - _parent.position; }
         }
-        public Quaternion localRotation { get { return rotation; } set { rotation = value; } }
 
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)

@@ -35,10 +35,8 @@ namespace UnityEngine
             if (touched) mousePosition = pendingTouch.Value;
             pendingTouch = null;
         }
-        internal static void EndFrame() { }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-        public static bool GetKey(KeyCode key) { return down.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && touched; }
     }
 
@@ -208,7 +206,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) { }
         public static void LogError(object message) { Console.Error.WriteLine(message); }
         public static void LogException(Exception e) { Console.Error.WriteLine(e); }
     }
