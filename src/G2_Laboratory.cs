@@ -27,7 +27,6 @@ public class G2_Laboratory : MonoBehaviour
     Button btn;
     Button Lockbtn;
 
-    int _curTblID;
     int _lang;
 
     private void Awake()
@@ -65,8 +64,7 @@ public class G2_Laboratory : MonoBehaviour
         _lang = BF_App.Instance.LoadLanguage();
 
         LaboratoryInfo info = BF_DataManager.Instance.playerData._LabInfo[_LabID];
-        _curTblID = info.labID;
-        tbl_lab lab = BF_Table.Instance.GetTblLab(_curTblID);
+        tbl_lab lab = BF_Table.Instance.GetTblLab(info.labID);
 
         _Icon.sprite = Dradetix_Resource.GetSprite(BF_Table.Instance.GetTblResource(lab.resource).resource);
         _Title.text = BF_Table.Instance.GetTblStringCommon(lab.stringID_Name).language[_lang].str;
@@ -113,9 +111,9 @@ public class G2_Laboratory : MonoBehaviour
                 break;
         }
 
+        // The unlock event redraws this row, as every open lab row listens to it.
         data._SkillInfo[skillID].isUnlock = true;
         EventManager.SetOnUnLockSkill();
-        ReFresh();
     }
 
     void PreView()
@@ -166,7 +164,7 @@ public class G2_Laboratory : MonoBehaviour
             data._missionInfo[info.missionListID].currentValue = info.level;
         }
 
+        // The money event redraws this row.
         EventManager.ChangeMoney(data.gold);
-        ReFresh();
     }
 }
