@@ -233,7 +233,9 @@ namespace UnityEngine
                 if (!b.started && b.awoken && b.isActiveAndEnabled && !b.destroyed) { b.started = true; Call(b, "Start"); }
             foreach (Behaviour b in live)
                 if (b.started && b.isActiveAndEnabled && !b.destroyed) Call(b, "Update");
-            foreach (MonoBehaviour mb in LiveBehaviours().OfType<MonoBehaviour>())
+            // A behaviour activated during Update holds only routines started this frame, and a
+            // deactivated one has none left, so the frame's list serves the coroutines too.
+            foreach (MonoBehaviour mb in live.OfType<MonoBehaviour>())
             {
                 foreach (Coroutine co in mb.routines.ToList())
                 {
