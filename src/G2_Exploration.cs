@@ -177,16 +177,16 @@ public class G2_Exploration : MonoBehaviour
         if (BF_Singleton<BF_Table>.Instance.GetTblExp(_curTblID).nextID != 0)
         {
             BF_Singleton<BF_DataManager>.Instance.playerData._ExplorationInfo[_expID].ExpID = BF_Singleton<BF_Table>.Instance.GetTblExp(_curTblID).nextID;
-            // Cooldown is taken from the tier just finished and scaled by effect slot 11: coolTime
-            // 600 with value 0.2 gives 720 seconds.
-            BF_Singleton<BF_DataManager>.Instance.playerData._ExplorationInfo[_expID].time = BF_Singleton<BF_Table>.Instance.GetTblExp(_curTblID).coolTime * (1 + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[11].value);
+            // Cooldown is taken from the tier just finished and shortened by effect slot 11
+            // (DecExpTimeRate): coolTime 600 with value 0.2 gives 480 seconds.
+            BF_Singleton<BF_DataManager>.Instance.playerData._ExplorationInfo[_expID].time = BF_Singleton<BF_Table>.Instance.GetTblExp(_curTblID).coolTime * (1 - BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[11].value);
 
             EventManager.SetExpLvUp();
         }
         else
         {
             // At the last tier the ID stays, but the cooldown still restarts.
-            BF_Singleton<BF_DataManager>.Instance.playerData._ExplorationInfo[_expID].time = BF_Singleton<BF_Table>.Instance.GetTblExp(_curTblID).coolTime * (1 + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[11].value);
+            BF_Singleton<BF_DataManager>.Instance.playerData._ExplorationInfo[_expID].time = BF_Singleton<BF_Table>.Instance.GetTblExp(_curTblID).coolTime * (1 - BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[11].value);
         }
     }
 }

@@ -30,6 +30,7 @@ public class G2_ExplorationNotify : MonoBehaviour
     private void OnDisable()
     {
         EventManager.OnCheckEverySecound -= Check;
+        EventManager.OnPlaydataLoaded -= SpendTimeCheck;
     }
 
     void SpendTimeCheck()
@@ -51,9 +52,6 @@ public class G2_ExplorationNotify : MonoBehaviour
             // grow.
             SpendTimeProc(0);
         }
-
-        // Unsubscribes itself so the offline time is only applied once per session.
-        EventManager.OnPlaydataLoaded -= SpendTimeCheck;
     }
 
     void SpendTimeProc(double spendTimeSec)
@@ -106,9 +104,12 @@ public class G2_ExplorationNotify : MonoBehaviour
         for (int i = 0; i < 7; i++)
         {
             _curTime = BF_Singleton<BF_DataManager>.Instance.playerData._ExplorationInfo[i].time;
+            _curTblID = BF_Singleton<BF_DataManager>.Instance.playerData._ExplorationInfo[i].ExpID;
+            // A row stays locked until the player's planet reaches its unlock level, as G2_Exploration.UnLockExp compares them.
+            _islock = BF_Singleton<BF_DataManager>.Instance.playerData._planetID < BF_Singleton<BF_Table>.Instance.GetTblExp(_curTblID).unLockLevel;
 
-            // Ready means a timer at or below zero, as G2_Exploration counts it; a new save starts at -1.
-            if (_curTime <= 0)
+            // Ready means an unlocked row whose timer is at or below zero, as G2_Exploration counts it; a new save starts at -1.
+            if (_curTime <= 0 && !_islock)
             {
                 _numExploration++;
             }

@@ -205,15 +205,11 @@ public static class GameScenes
 
         GameObject mission = Window(p, "Mission_pop", 8002, menu, popup);
         Transform formulas = Go("MissionFormulaContents", mission.transform).transform;
-        Transform missions = Go("MissionContents", mission.transform).transform;
         for (int i = 0; i < 7; i++)
         {
             G2_MissionFormula f = Go("MissionFormula" + i, formulas).AddComponent<G2_MissionFormula>();
             f._missionID = i;
             Wire(f, "MissionFormula" + i, "_btn");
-            G2_Mission m = Go("Mission" + i, missions).AddComponent<G2_Mission>();
-            m._missionID = i;
-            Wire(m, "Mission" + i, "_btn");
         }
         G2_MisiionNotify missionNotify = Badge<G2_MisiionNotify>(menu, "Mission_pop");
         missionNotify.Notify = Go("Badge", missionNotify.transform, false);

@@ -30,29 +30,29 @@ public class MenuTests
         Play.Data._missionInfo[2].currentValue = 50;
         Play.Data._missionInfo[2].targetValue = 50;
         Play.Click("Btn_Mission_pop");
+        // One progress pays once: the formula row is the only row in the window that offers it.
+        Assert.Single(EngineHost.Objects().Where(g => g.activeInHierarchy && g.name.EndsWith("_btn") && g.GetComponent<UnityEngine.UI.Button>().interactable));
         Play.Click("MissionFormula2_btn");
         Assert.Equal(3002, Play.Data._missionInfo[2].missionID);
         Assert.Equal(75, Play.Data._missionInfo[2].targetValue);
     }
 
     [Fact]
-    public void AOneShotMissionMovesToTheNextAndStopsAtTheEnd()
+    public void AChainsLastEntryRepeatsWithAHigherTarget()
     {
         Play.Start();
-        Play.Data._missionInfo[3].currentValue = 3;
-        Play.Click("Btn_Mission_pop");
-        Assert.Equal("3/3", Play.Text("Mission3_ProgreeText"));
-        Play.Click("Mission3_btn");
-        Assert.InRange(Play.Data.gold, 100, 200);
-        Assert.Equal(4002, Play.Data._missionInfo[3].missionID);
-        Assert.Equal("3/7", Play.Text("Mission3_ProgreeText"));
-
         Play.Data._missionInfo[3].missionID = 4003;
         Play.Data._missionInfo[3].currentValue = 13;
+        Play.Data._missionInfo[3].targetValue = 13;
         Play.Click("Btn_Mission_pop");
-        Play.Click("Mission3_btn");
-        Assert.Equal(0, Play.Data._missionInfo[3].missionID);
-        Assert.False(Play.Interactable("Mission3_btn"));
+        Play.Click("MissionFormula3_btn");
+        Assert.Equal(4003, Play.Data._missionInfo[3].missionID);
+        Assert.Equal(16, Play.Data._missionInfo[3].targetValue);
+        Play.Click("Mission_pop_Close");
+        Play.Click("Btn_Mission_pop");
+        Assert.Equal("13/16", Play.Text("MissionFormula3_ProgreeText"));
+        Assert.False(Play.Interactable("MissionFormula3_btn"));
+        Assert.Equal("", Play.Errors.ToString());
     }
 
     [Fact]
@@ -62,17 +62,19 @@ public class MenuTests
         Play.Click("Btn_Exploration_pop");
         Assert.Equal("Explore", Play.Text("Exp0_btnText"));
         Assert.Null(Play.Obj("Exp0_LockbtnObj"));
+        // A 5% DecExpTimeRate collection shortens the 300 s cooldown.
+        Play.Data._EffectInfo[11].value = 0.05f;
         Play.Click("Exp0_btn");
         Assert.InRange(Play.Data.gold, 100, 200);
         Assert.Equal(1002, Play.Data._ExplorationInfo[0].ExpID);
-        Assert.Equal(300, Play.Data._ExplorationInfo[0].time);
+        Assert.Equal(285, Play.Data._ExplorationInfo[0].time, 3);
         Assert.Equal(1, Play.Data._missionInfo[5].currentValue);
         Play.Run(0.3f);
         Assert.Equal(Play.Data.gold.ToString(), Play.Text("Result_Amount_text"));
         Play.Click("ExplorationResultpop_Close");
         Assert.Null(Play.Obj("ExplorationResult(Clone)"));
         Play.Run(2f);
-        Assert.StartsWith("04:5", Play.Text("Exp0_btnText"));
+        Assert.StartsWith("04:4", Play.Text("Exp0_btnText"));
         Assert.False(Play.Interactable("Exp0_btn"));
         double gold = Play.Data.gold;
         Play.Click("Exp0_btn");
@@ -93,10 +95,10 @@ public class MenuTests
         Play.Start();
         Play.Run(1.1f);
         G2_ExplorationNotify badge = Play.Get<G2_ExplorationNotify>("Btn_Exploration_pop");
-        Assert.Equal(7, badge._numExploration);
+        Assert.Equal(1, badge._numExploration);
         Assert.True(badge.Notify.activeSelf);
-        for (int i = 0; i < 7; i++)
-            Play.Data._ExplorationInfo[i].time = 3;
+        // The other six rows are locked on a new game: their -1 timers do not count.
+        Play.Data._ExplorationInfo[0].time = 3;
         Play.Run(1.1f);
         Assert.False(badge.Notify.activeSelf);
         Play.Run(3f);

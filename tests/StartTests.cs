@@ -71,5 +71,11 @@ public class StartTests
         Assert.Equal(0, Play.Data._ExplorationInfo[0].time);
         Assert.InRange(Play.Data._ExplorationInfo[1].time, 2790, 2805);
         Assert.Equal(0, Play.Data._buffInfo[0].time);
+
+        // Every resume takes its time away off, not the first alone.
+        EngineHost.Pause();
+        BF_App.Instance.WriteTimestamp("unbiasedTimer", DateTime.Now.AddSeconds(-1000));
+        EngineHost.Resume();
+        Assert.InRange(Play.Data._ExplorationInfo[1].time, 1790, 1805);
     }
 }
