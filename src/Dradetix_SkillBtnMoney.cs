@@ -48,7 +48,8 @@ public class Dradetix_SkillBtnMoney : MonoBehaviour {
     {
         if (jewel >= BF_Singleton<BF_DataManager>.Instance.playerData._SkillInfo[_SkillID].reqMoney)
         {
-            _skilIBtn.interactable = true;
+            // The button stays off while the countdown runs (timer not 0, as UseSkill tests it).
+            _skilIBtn.interactable = timer == 0f;
             _skillOnImage.SetActive(true);
             _isJewelEmpty = false;
         }

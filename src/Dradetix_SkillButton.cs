@@ -37,11 +37,13 @@ public class Dradetix_SkillButton : MonoBehaviour {
             // timer goes negative by the elapsed time, so _duration + timer is the time left.
             timer -= Time.deltaTime;
 
-            minutes = (int)((_duration + timer) / 60);
-            seconds = (int)((_duration + timer) % 60);
+            // The time left is rounded up to whole seconds before it is split: 2.4 s left shows
+            // 00:03, 59.97 s shows 01:00.
+            leftTime = Mathf.CeilToInt(_duration + timer);
+            minutes = (int)(leftTime / 60);
+            seconds = (int)(leftTime % 60);
 
-            // The +1 shows a partial second as a whole one: 2.4 s left shows 00:03.
-            _text.text = string.Format("{0:00}:{1:00}", minutes, (seconds + 1));
+            _text.text = string.Format("{0:00}:{1:00}", minutes, seconds);
             // The phase ends when the fill runs out, not by timer. timer resets so the cooldown
             // counts from its own start.
             if (_durationIcon.fillAmount <= 0f)
@@ -59,10 +61,11 @@ public class Dradetix_SkillButton : MonoBehaviour {
             _coolTimeIcon.fillAmount -= Time.deltaTime / _coolTime;
             timer -= Time.deltaTime;
 
-            minutes = (int)((_coolTime + timer) / 60);
-            seconds = (int)((_coolTime + timer) % 60);
+            leftTime = Mathf.CeilToInt(_coolTime + timer);
+            minutes = (int)(leftTime / 60);
+            seconds = (int)(leftTime % 60);
 
-            _text.text = string.Format("{0:00}:{1:00}", minutes, (seconds + 1));
+            _text.text = string.Format("{0:00}:{1:00}", minutes, seconds);
             if (_coolTimeIcon.fillAmount <= 0f)
             {
                 isCoolTime = false;

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// <summary>
 /// One lab row: each tbl_lab row is one level and nextID the next one. Gold buys the next level;
 /// a lab linked to a skill first needs that skill, which its lock overlay sells once the player
-/// reaches the skill's planet.
+/// reaches the skill's planet and can pay its price.
 /// </summary>
 public class G2_Laboratory : MonoBehaviour
 {
@@ -82,7 +82,9 @@ public class G2_Laboratory : MonoBehaviour
             tbl_Skill skill = BF_Table.Instance.GetTblSkill(BF_DataManager.Instance.playerData._SkillInfo[info.skillID].skillNom);
             _LockbtnTitle.text = BF_Table.Instance.GetTblStringCommon(2885).language[_lang].str;
             _LockbtnText.text = skill.unLockLevel.ToString();
-            Lockbtn.interactable = BF_DataManager.Instance.playerData._planetID >= skill.unLockLevel;
+            PlayerData data = BF_DataManager.Instance.playerData;
+            double balance = skill.priceType == (int)Currency.ByJewel ? data._jewel : skill.priceType == (int)Currency.ByCoin ? data._coin : data.gold;
+            Lockbtn.interactable = data._planetID >= skill.unLockLevel && balance >= skill.price;
         }
     }
 

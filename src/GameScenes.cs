@@ -194,6 +194,7 @@ public static class GameScenes
             G2_Laboratory row = Go("Lab" + i, labRows).AddComponent<G2_Laboratory>();
             row._labPreViewPop = labPreview;
             Wire(row, "Lab" + i, "_btn", "_LockbtnObj");
+            LockTexts(row._LockbtnObj, row._LockbtnTitle, row._LockbtnText);
             row._Icon.gameObject.AddComponent<Button>();
         }
         labPreviewer._gameObject = labRows.GetChild(0).gameObject;
@@ -221,7 +222,11 @@ public static class GameScenes
         exploration.AddComponent<G2_FacilitiesManager>();
         Transform expRows = Go("ExplorationContents", exploration.transform).transform;
         for (int i = 0; i < 7; i++)
-            Wire(Go("Exp" + i, expRows).AddComponent<G2_Exploration>(), "Exp" + i, "_btn", "_LockbtnObj");
+        {
+            G2_Exploration row = Go("Exp" + i, expRows).AddComponent<G2_Exploration>();
+            Wire(row, "Exp" + i, "_btn", "_LockbtnObj");
+            LockTexts(row._LockbtnObj, row._LockbtnTitle, row._LockbtnText);
+        }
         G2_ExplorationResultManager results = null;
         // Closing first hands the result rows back to the pool, then hides the window.
         GameObject result = SubWindow(exploration.transform, "ExplorationResultpop", popup, () => results.Close());
@@ -346,6 +351,13 @@ public static class GameScenes
             else if (typeof(Component).IsAssignableFrom(t))
                 f.SetValue(c, Go(name, c.transform).AddComponent(t));
         }
+    }
+
+    /// <summary>A lock overlay's texts are its children, so they hide with it.</summary>
+    static void LockTexts(GameObject overlay, params Text[] texts)
+    {
+        foreach (Text text in texts)
+            text.transform.SetParent(overlay.transform, false);
     }
 
     static GameObject Window(Transform popupRoot, string name, int titleID, Transform menu, Dradetix_Popup popup)

@@ -48,18 +48,23 @@ public class LabTests
     public void ASkillOpensAtItsPlanetAndItsLabSetsTheJewelCost()
     {
         Play.Start();
-        Play.Data.gold = 1000;
         Play.Click("Btn_Laboratory_pop");
         Assert.False(Play.Interactable("Lab2_LockbtnObj"));
         Assert.Equal("2", Play.Text("Lab2_LockbtnText"));
+        Assert.Null(Play.Obj("Lab0_LockbtnTitle"));
 
+        // At its planet the overlay still waits for the skill's price.
         Play.Data._planetID = 2;
+        EventManager.ChangeMoney(Play.Data.gold);
+        Assert.False(Play.Interactable("Lab2_LockbtnObj"));
+        Play.Data.gold = 1000;
         EventManager.ChangeMoney(Play.Data.gold);
         Assert.True(Play.Interactable("Lab2_LockbtnObj"));
         Play.Click("Lab2_LockbtnObj");
         Assert.True(Play.Data._SkillInfo[0].isUnlock);
         Assert.Equal(1000 - BF_Table.Instance.GetTblSkill(1).price, Play.Data.gold);
         Assert.Null(Play.Obj("Lab2_LockbtnObj"));
+        Assert.Null(Play.Obj("Lab2_LockbtnText"));
         Assert.Null(Play.Obj("SkillBtnMoney02_lockImage"));
         Assert.NotNull(Play.Obj("SkillBtnMoney01_lockImage"));
 

@@ -31,7 +31,7 @@ public class MenuTests
         Play.Data._missionInfo[2].targetValue = 50;
         Play.Click("Btn_Mission_pop");
         // One progress pays once: the formula row is the only row in the window that offers it.
-        Assert.Single(EngineHost.Objects().Where(g => g.activeInHierarchy && g.name.EndsWith("_btn") && g.GetComponent<UnityEngine.UI.Button>().interactable));
+        Assert.Single(EngineHost.Objects(), g => g.activeInHierarchy && g.name.EndsWith("_btn") && g.GetComponent<UnityEngine.UI.Button>().interactable);
         Play.Click("MissionFormula2_btn");
         Assert.Equal(3002, Play.Data._missionInfo[2].missionID);
         Assert.Equal(75, Play.Data._missionInfo[2].targetValue);

@@ -59,6 +59,12 @@ public class SkillTests
         // itemValue3 7: manual damage times itemValue1 5.
         Assert.Equal(1e6 - 50, Play.Data._MonsterHP);
         Assert.Contains("Shot", Play.Get<Animator>("Plasma").triggers);
+
+        // A second press during the countdown does nothing.
+        Assert.False(Play.Interactable("SkillBtnMoney03"));
+        Play.Click("SkillBtnMoney03");
+        Play.Run(2.5f);
+        Assert.Equal(1e6 - 50, Play.Data._MonsterHP);
     }
 
     [Fact]

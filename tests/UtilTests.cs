@@ -178,6 +178,11 @@ public class UtilTests
         EngineHost.Run(3.1f);
         Assert.True(skill._skillIcon.interactable);
         Assert.False(skill._text.enabled);
+
+        // The time left is rounded up before it is split: 59.97 s reads 01:00.
+        skill.UseSkill(60, 3);
+        EngineHost.Step(0.03f);
+        Assert.Equal("01:00", skill._text.text);
     }
 
     [Fact]
