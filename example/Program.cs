@@ -39,10 +39,18 @@ while (!EngineHost.HasQuit && (line = Console.ReadLine()) != null)
                 button.OnPointerClick(new PointerEventData(EventSystem.current));
             break;
         case "toggle":
-            Find<Toggle>(w[1]).isOn = w[2] == "on";
+            Toggle toggle = Find<Toggle>(w[1]);
+            if (toggle == null)
+                Console.WriteLine("no active toggle " + w[1]);
+            else
+                toggle.isOn = w[2] == "on";
             break;
         case "type":
-            Find<InputField>(w[1]).text = w.Length > 2 ? w[2] : "";
+            InputField field = Find<InputField>(w[1]);
+            if (field == null)
+                Console.WriteLine("no active input field " + w[1]);
+            else
+                field.text = w.Length > 2 ? w[2] : "";
             break;
         case "key":
             EngineHost.Press(Enum.Parse<KeyCode>(w[1]));

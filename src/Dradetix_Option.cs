@@ -18,6 +18,8 @@ public class Dradetix_Option : MonoBehaviour
 
 		int nSound = PlayerPrefs.HasKey("Sound") == true ? PlayerPrefs.GetInt("Sound") : 1;
 		int nSoundEffect = PlayerPrefs.HasKey("SoundEffect") == true ? PlayerPrefs.GetInt("SoundEffect") : 1;
+		Sound.GetComponent<Toggle>().isOn = nSound > 0;
+		SoundEffect.GetComponent<Toggle>().isOn = nSoundEffect > 0;
 
 		LanguageSet(BF_App.Instance.LoadLanguage());
 	}

@@ -270,8 +270,6 @@ public static class GameScenes
         option.AddComponent<CheckToggleGroup>();
         Toggle soundToggle = Go("Sound_Toggle", option.transform).AddComponent<Toggle>();
         Toggle effectToggle = Go("SoundEffect_Toggle", option.transform).AddComponent<Toggle>();
-        soundToggle.isOn = true;
-        effectToggle.isOn = true;
         soundToggle.onValueChanged.AddListener(options.SetSound);
         effectToggle.onValueChanged.AddListener(options.SetSoundEffect);
         options.Sound = soundToggle.transform;

@@ -2,16 +2,19 @@
 // one public field per header column, typed from the first data row (int, float, else string).
 using System;
 using System.Globalization;
-using System.Linq;
+using System.IO;
 using System.Text;
+using Microsoft.VisualBasic.FileIO;
 
 public static class TableCodeGen
 {
     public static string Generate(string csvText, string className)
     {
-        string[] lines = csvText.Replace("\r", "").Split('\n').Where(l => l.Trim().Length > 0).ToArray();
-        string[] header = lines[0].Split(',');
-        string[] first = lines.Length > 1 ? lines[1].Split(',') : new string[0];
+        // The header and the first row are read as CSV: a quoted cell may hold commas, and "" is one quote.
+        var parser = new TextFieldParser(new StringReader(csvText)) { HasFieldsEnclosedInQuotes = true };
+        parser.SetDelimiters(",");
+        string[] header = parser.ReadFields();
+        string[] first = parser.ReadFields() ?? new string[0];
         var sb = new StringBuilder();
         sb.AppendLine("public class " + className);
         sb.AppendLine("{");

@@ -53,11 +53,13 @@ public class ServiceTests
         demo.Generate();
         Assert.Equal(string.Empty, demo.output.text);
 
-        demo.input.text = "id,speed,name\n1,2.5,scout\n";
+        // Quoted cells may hold commas, and "" stands for one quote.
+        demo.input.text = "\"id\",speed,name,count\n1,2.5,\"scout, \"\"fast\"\"\",4\n";
         demo.Generate();
         Assert.Contains("public class SampleTable", demo.output.text);
         Assert.Contains("public int id;", demo.output.text);
         Assert.Contains("public float speed;", demo.output.text);
         Assert.Contains("public string name;", demo.output.text);
+        Assert.Contains("public int count;", demo.output.text);
     }
 }

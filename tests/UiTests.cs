@@ -32,6 +32,13 @@ public class UiTests
         Assert.False(Play.Get<AudioSource>("Sound_BGM").enabled);
         Assert.True(Play.Get<AudioSource>("Sound_SoundEffect").enabled);
         Assert.Equal("주포", BF_Table.Instance.GetTblStringCommon(30002).language[BF_App.Instance.LoadLanguage()].str);
+
+        // The option window shows the saved choice, and turning it back on saves it.
+        Play.Click("Btn_Option_pop");
+        Assert.False(Play.Get<Toggle>("Sound_Toggle").isOn);
+        Assert.True(Play.Get<Toggle>("SoundEffect_Toggle").isOn);
+        Play.Get<Toggle>("Sound_Toggle").isOn = true;
+        Assert.Equal(1, PlayerPrefs.GetInt("Sound"));
     }
 
     [Fact]
