@@ -14,9 +14,13 @@ if (!string.IsNullOrEmpty(data))
 GameScenes.Register();
 EngineHost.LoadScene(0);
 
-T Find<T>(string name) where T : Component
+// The active widget of that name, or null after telling the player there is none.
+T Find<T>(string name, string what) where T : Component
 {
-    return EngineHost.Objects().Where(g => g.name == name && g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
+    T found = EngineHost.Objects().Where(g => g.name == name && g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
+    if (found == null)
+        Console.WriteLine("no active " + what + " " + name);
+    return found;
 }
 
 string line;
@@ -32,24 +36,15 @@ while (!EngineHost.HasQuit && (line = Console.ReadLine()) != null)
             EngineHost.Step(EngineHost.FrameTime);
             break;
         case "click":
-            Button button = Find<Button>(w[1]);
-            if (button == null)
-                Console.WriteLine("no active button " + w[1]);
-            else
+            if (Find<Button>(w[1], "button") is Button button)
                 button.OnPointerClick(new PointerEventData(EventSystem.current));
             break;
         case "toggle":
-            Toggle toggle = Find<Toggle>(w[1]);
-            if (toggle == null)
-                Console.WriteLine("no active toggle " + w[1]);
-            else
+            if (Find<Toggle>(w[1], "toggle") is Toggle toggle)
                 toggle.isOn = w[2] == "on";
             break;
         case "type":
-            InputField field = Find<InputField>(w[1]);
-            if (field == null)
-                Console.WriteLine("no active input field " + w[1]);
-            else
+            if (Find<InputField>(w[1], "input field") is InputField field)
                 field.text = w.Length > 2 ? w[2] : "";
             break;
         case "key":

@@ -11,7 +11,7 @@ public static class TableCodeGen
     public static string Generate(string csvText, string className)
     {
         // The header and the first row are read as CSV: a quoted cell may hold commas, and "" is one quote.
-        var parser = new TextFieldParser(new StringReader(csvText)) { HasFieldsEnclosedInQuotes = true };
+        using var parser = new TextFieldParser(new StringReader(csvText)) { HasFieldsEnclosedInQuotes = true };
         parser.SetDelimiters(",");
         string[] header = parser.ReadFields();
         string[] first = parser.ReadFields() ?? new string[0];
