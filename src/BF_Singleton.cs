@@ -51,7 +51,8 @@ public abstract class BF_Singleton_MonoBehaviour<T> : MonoBehaviour where T : Mo
     {
         if (isPersistant)
         {
-            if (_instance == null)
+            // An early read of Instance may already have stored this very object.
+            if (_instance == null || _instance == this)
             {
                 _instance = this as T;
                 DontDestroyOnLoad(transform.root.gameObject);
@@ -88,7 +89,9 @@ public abstract class BF_Singleton_MonoBehaviour<T> : MonoBehaviour where T : Mo
 
     protected virtual void OnDestroy()
     {
-        _instance = null;
+        // A duplicate destroyed in Awake leaves the kept instance in place.
+        if (_instance == this)
+            _instance = null;
     }
 
     protected virtual void OnApplicationQuit()
