@@ -54,13 +54,13 @@ public class Dradetix_Loot2D : MonoBehaviour
         RandomItem[] aForTbl = BF_Singleton<BF_Table>.Instance.GetTblRandomBox(_randomBoxID).RandomItem;
         probTable[] rItem = new probTable[_boxCount];
         // Builds inclusive cumulative ranges from the prob weights; with weights 30 and 70 the
-        // ranges come out as 0..30 and 31..100.
+        // ranges come out as 0..29 and 30..99.
         for (int i = 0; i < _boxCount; i++)
         {
             if (i == 0)
             {
                 rItem[i].probMin = 0;
-                rItem[i].probMax = aForTbl[i].prob;
+                rItem[i].probMax = aForTbl[i].prob - 1;
             }
             else
             {

@@ -151,11 +151,11 @@ public class ItemManager : MonoBehaviour
 			if(i == 0)
 			{
 				todrop[i].probMin = 0;
-				todrop[i].probMax = Random[i].prob;
+				todrop[i].probMax = Random[i].prob - 1;
 			}
 			else
 			{
-				// Example with weights 10 and 20: slices [0,10] and [11,30], total 30, and the
+				// Example with weights 10 and 20: slices [0,9] and [10,29], total 30, and the
 				// roll covers 0..29.
 				todrop[i].probMin = todrop[i-1].probMax+1;
 				todrop[i].probMax = todrop[i-1].probMax+Random[i].prob;

@@ -62,6 +62,18 @@ public class PlanetTests
     }
 
     [Fact]
+    public void EachBoxEntryIsDroppedByItsOwnWeight()
+    {
+        Play.Start();
+        // Two entries of weight 1: each owns one of the two rolls, so both drop.
+        BF_Table.Instance.GetTblRandomBox(1).RandomItem = new[] { new RandomItem { prob = 1, itemID = 104 }, new RandomItem { prob = 1, itemID = 102 } };
+        for (int i = 0; i < 10; i++)
+            EventManager.SetMonsterDie(Play.Obj("Planet"));
+        Assert.Contains(EngineHost.Objects(), g => g.activeInHierarchy && g.name.StartsWith("Loot_Gold"));
+        Assert.Contains(EngineHost.Objects(), g => g.activeInHierarchy && g.name.StartsWith("Loot_Jewel"));
+    }
+
+    [Fact]
     public void TheLastPlanetStaysAfterItsBoss()
     {
         Play.Start();
