@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 
 using UnityEngine; //UI컴포넌트 접근을 위해
@@ -11,12 +12,14 @@ public class MyUtils : MonoBehaviour {
     /// </summary>
     public static string DoubleToString(double value)
     {
-        if (value <= 1000)
+        if (value < 1000)
         {
             return ((int)value).ToString();
         }
 
-        string temp = value.ToString();
+        // Written in the invariant culture, so the '.' and 'E+' looked for below are there on
+        // every device.
+        string temp = value.ToString(CultureInfo.InvariantCulture);
         int pos;
         double num;
 
@@ -26,7 +29,7 @@ public class MyUtils : MonoBehaviour {
         if (powerUnder != -1)
         {
             pos = int.Parse(temp.Substring(powerUnder + 1));
-            num = double.Parse(temp.Substring(0, powerUnder - 1));
+            num = double.Parse(temp.Substring(0, powerUnder - 1), CultureInfo.InvariantCulture);
         }
         else
         {

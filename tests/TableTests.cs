@@ -1,3 +1,4 @@
+using System.Globalization;
 using EVVONEX;
 using Xunit;
 
@@ -19,6 +20,25 @@ public class TableTests
         for (int i = 0; i < 4; i++)
             Assert.Equal(BF_Table.Instance.GetTblLab((i + 3) * 1000 + 1).itemValue2, data._SkillInfo[i].reqMoney);
         Assert.Equal(BF_Table.Instance.GetTblLab(1001).price, data._LabInfo[0].reqGold);
+    }
+
+    [Fact]
+    public void ADeviceWithACommaDecimalMarkReadsTheTablesAndWritesBigNumbersAlike()
+    {
+        CultureInfo was = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Play.Start(load: false);
+            BF_Table.Instance.Init();
+            Assert.Equal(0.45f, BF_Table.Instance.GetTblEnchant(2).upGradEft1);
+            Assert.Equal(5.0, BF_Table.Instance.GetTblLab(1001).price);
+            Assert.EndsWith("A", MyUtils.DoubleToString(123456.5));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = was;
+        }
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 
 namespace EVVONEX
 {
@@ -386,13 +387,13 @@ namespace EVVONEX
                 entry.itemValue5 = int.Parse(split[index++]);
                 entry.coolTime = int.Parse(split[index++]);
                 entry.duration = int.Parse(split[index++]);
-                // float.Parse and double.Parse use the current culture. On a device whose culture
-                // uses ',' as the decimal mark, "1.5" can fail or parse wrongly.
-                entry.attackSpeed = float.Parse(split[index++]);
-                entry.costInit = float.Parse(split[index++]);
-                entry.costPower = float.Parse(split[index++]);
+                // The tables write decimals with a dot, so they are read in the invariant culture
+                // whatever the device's decimal mark.
+                entry.attackSpeed = float.Parse(split[index++], CultureInfo.InvariantCulture);
+                entry.costInit = float.Parse(split[index++], CultureInfo.InvariantCulture);
+                entry.costPower = float.Parse(split[index++], CultureInfo.InvariantCulture);
                 entry.priceType = int.Parse(split[index++]);
-                entry.price = double.Parse(split[index++]);
+                entry.price = double.Parse(split[index++], CultureInfo.InvariantCulture);
                 entry.itemType = int.Parse(split[index++]);
                 entry.unLockLevel = int.Parse(split[index++]);
                 // bool.Parse accepts only "True" or "False" in any case, with surrounding
@@ -744,9 +745,9 @@ namespace EVVONEX
                 entry.resource = int.Parse(split[index++]);
                 entry.targetValue = int.Parse(split[index++]);
                 entry.type1 = int.Parse(split[index++]);
-                entry.value1 = float.Parse(split[index++]);
+                entry.value1 = float.Parse(split[index++], CultureInfo.InvariantCulture);
                 entry.type2 = int.Parse(split[index++]);
-                entry.value2 = float.Parse(split[index++]);
+                entry.value2 = float.Parse(split[index++], CultureInfo.InvariantCulture);
                 entry.nextID = int.Parse(split[index++]);
 
                 m_tblCollection[entry.index] = entry;
@@ -793,7 +794,7 @@ namespace EVVONEX
                 entry.stringID_Desc = int.Parse(split[index++]);
                 entry.resourceID = int.Parse(split[index++]);
                 entry.nextID = int.Parse(split[index++]);
-                entry.upGradEft1 = float.Parse(split[index++]);
+                entry.upGradEft1 = float.Parse(split[index++], CultureInfo.InvariantCulture);
                 // The two upgrade effects parse differently: upGradEft1 is read as a float and
                 // upGradEft2 as an int, so a decimal in the second column throws.
                 entry.upGradEft2 = int.Parse(split[index++]);
@@ -844,11 +845,11 @@ namespace EVVONEX
                 entry.NCPresourceID = int.Parse(split[index++]);
                 entry.resourceID = int.Parse(split[index++]);
                 entry.type = int.Parse(split[index++]);
-                entry.arrowPosX = float.Parse(split[index++]);
-                entry.arrowPosY = float.Parse(split[index++]);
-                entry.arrowRotZ = float.Parse(split[index++]);
-                entry.descPosX = float.Parse(split[index++]);
-                entry.descPosY = float.Parse(split[index++]);
+                entry.arrowPosX = float.Parse(split[index++], CultureInfo.InvariantCulture);
+                entry.arrowPosY = float.Parse(split[index++], CultureInfo.InvariantCulture);
+                entry.arrowRotZ = float.Parse(split[index++], CultureInfo.InvariantCulture);
+                entry.descPosX = float.Parse(split[index++], CultureInfo.InvariantCulture);
+                entry.descPosY = float.Parse(split[index++], CultureInfo.InvariantCulture);
                 entry.nextID = int.Parse(split[index++]);
 
                 m_tblTutorial[entry.index] = entry;
