@@ -20,6 +20,15 @@ public class ServiceTests
         Assert.Equal(0, Play.Data._jewel);
         Assert.Equal(0, Play.Data.gold);
         Assert.Equal(string.Empty, IAP_manager.GeLocalPrice(IAP_manager.kProductIDConsumable_01));
+
+        // A purchase that starts is not reported failed at once: its callback hears the store.
+        int toldAtOnce = 0;
+        IAP_manager.onPurchased += v => toldAtOnce++;
+        bool? bought = null;
+        IAP_manager.BuyProductID2(IAP_manager.kProductIDConsumable_02, v => bought = v);
+        Assert.Equal(0, toldAtOnce);
+        Assert.False(bought);
+        Assert.Equal(0, Play.Data._jewel);
     }
 
     [Fact]

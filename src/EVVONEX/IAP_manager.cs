@@ -109,8 +109,9 @@ namespace EVVONEX
         }
 
         /// <summary>
-        /// onPurchased is invoked directly, so at least one handler must be subscribed before
-        /// calling this, or the call throws.
+        /// A started purchase tells a how it ends, through ProcessPurchase or OnPurchaseFailed.
+        /// When none can start, onPurchased is raised at once with false; it is invoked directly,
+        /// so at least one handler must be subscribed before calling this, or the call throws.
         /// </summary>
         public static void BuyProductID2(string productId, Callback a )
         {
@@ -126,12 +127,13 @@ namespace EVVONEX
                 {
                     // ... buy the product. Expect a response either through ProcessPurchase or OnPurchaseFailed 
                     // asynchronously.
+                    funcBuyCallBack = new System.Action<bool>(a);
                     m_StoreController.InitiatePurchase(product);
+                    return;
                 }
             }
             
-            // This runs on every path, whether or not a purchase was started. The real outcome
-            // arrives later through ProcessPurchase or OnPurchaseFailed.
+            // Reached only when no purchase was started.
             onPurchased(false);
         }
 
@@ -295,6 +297,9 @@ namespace EVVONEX
                     ItemManager.ItemUse(804);
                 }
             }            
+            if (funcBuyCallBack != null)
+                funcBuyCallBack(validPurchase);
+            funcBuyCallBack = null;
 
             // Return a flag indicating whether this product has completely been received, or if the application needs 
             // to be reminded of this purchase at next app launch. Use PurchaseProcessingResult.Pending when still 
@@ -303,12 +308,16 @@ namespace EVVONEX
         }
 
         /// <summary>
-        /// Failures are not forwarded to callers; onPurchased is not raised here.
+        /// Only the callback of a purchase BuyProductID2 started hears of the failure; onPurchased
+        /// is not raised here.
         /// </summary>
         public void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason)
         {
             // A product purchase attempt did not succeed. Check failureReason for more detail. Consider sharing 
             // this reason with the user to guide their troubleshooting actions.
+            if (funcBuyCallBack != null)
+                funcBuyCallBack(false);
+            funcBuyCallBack = null;
         }
     }
 }
