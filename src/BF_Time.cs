@@ -30,7 +30,9 @@ public static class BF_Time
 
 	public static double DoElapsedTime (double _CompareTime = 0)
     {
-        TimeSpan _elapsedTime = GetNowDateTime () - DateTime.Parse(LoadSaveTime());
+        // With no save time stored yet, no time has passed.
+        string _saveTime = LoadSaveTime();
+        TimeSpan _elapsedTime = _saveTime == string.Empty ? TimeSpan.Zero : GetNowDateTime () - DateTime.Parse(_saveTime);
 
         if (_CompareTime == 0)
             return _elapsedTime.TotalSeconds;

@@ -74,6 +74,8 @@ public class UtilTests
         DateTime then = DateTime.Now.AddSeconds(-30);
         BF_Save.SaveDateTime("t", then);
         Assert.Equal(then, BF_Save.LoadDateTime("t", DateTime.MinValue));
+        Assert.Equal(0, BF_Time.DoElapsedTime());
+        Assert.Equal(50, BF_Time.DoElapsedTime(50));
         BF_PlayerPrefs.SetString("BF_SaveTime", DateTime.Now.AddSeconds(-100).ToString());
         Assert.InRange(BF_Time.DoElapsedTime(), 99, 102);
         Assert.InRange(BF_Time.DoElapsedTime(160), 58, 61);
