@@ -115,7 +115,15 @@ public class BF_PlayerPrefs
 		if (string.IsNullOrEmpty(value))
 			return string.Empty;
 
-		value = Decrypt(value);
+		// A stored value that is not Base64 or not our ciphertext reads as missing.
+		try
+		{
+			value = Decrypt(value);
+		}
+		catch (Exception)
+		{
+			return string.Empty;
+		}
 
 		if (mHashLen > value.Length)
 			return string.Empty;

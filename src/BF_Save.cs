@@ -50,7 +50,7 @@ public static class BF_Save
 	//Save Local Data
 	public static void SaveBinaryLocalData<T>(string _filename, T _data) where T : class
 	{
-		using (Stream stream = File.OpenWrite(_filename))
+		using (Stream stream = File.Create(_filename))
 		{
 			System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 			bf.Serialize(stream, _data);
@@ -87,11 +87,12 @@ public static class BF_Save
 
         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 
-        FileStream stream = File.Create(_path);
+        using (FileStream stream = File.Create(_path))
+        {
+            formatter.Serialize(stream, _data);
 
-        formatter.Serialize(stream, _data);
-
-        stream.Close();
+            stream.Close();
+        }
     }
 
     public static object LoadBinaryLocalData(string _path)
@@ -101,9 +102,11 @@ public static class BF_Save
 		if (File.Exists(_path))
 		{
 			System.Runtime.Serialization.Formatters.Binary.BinaryFormatter _bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-			FileStream _file = File.Open(_path, FileMode.Open);
-			_obj = _bf.Deserialize(_file);
-			_file.Close();
+			using (FileStream _file = File.Open(_path, FileMode.Open))
+			{
+				_obj = _bf.Deserialize(_file);
+				_file.Close();
+			}
 
             return _obj;
         }

@@ -90,13 +90,14 @@ public class Monster
     public Monster()
     {
         monsterNum++;
-        // Subscribes to a static event, so every Monster stays referenced and keeps being notified
-        // after it is no longer used.
+        // Subscribes to a static event until the player's death reaches it, so no Monster stays
+        // referenced after that.
         GamePlayer.OnPlayerDie += OnPlayerDie;
     }
 
     private void OnPlayerDie()
     {
+        GamePlayer.OnPlayerDie -= OnPlayerDie;
     }
 
 

@@ -57,9 +57,9 @@ public class Dradetix_SkillBtnMoney : MonoBehaviour {
         {
             _skilIBtn.interactable = false;
             _isJewelEmpty = true;
-            // A positive _duration keeps the on image lit when jewels run short. The coroutine
-            // clears it at the end.
-            if (_duration <= 0)
+            // A running countdown (timer not 0) keeps the on image lit when jewels run short. The
+            // coroutine clears it at the end.
+            if (timer == 0f)
                 _skillOnImage.SetActive(false);
             else
                  return;

@@ -46,7 +46,7 @@ public class Score
 
 	private bool Assert(int score)
 	{
-		if (_max <= score && score <= _max)
+		if (_min <= score && score <= _max)
 		{
 			return true;
 		}
