@@ -37,7 +37,7 @@ public class G2_Enchant : MonoBehaviour
     int nextTblID;
     int reqItemID;
     int _lang;
-    int _curCoin;
+    double _curCoin;
     int _reqCoin;
 
     Button btn;
@@ -61,13 +61,13 @@ public class G2_Enchant : MonoBehaviour
         nextTblID = BF_Singleton<BF_Table>.Instance.GetTblEnchant(curTblID).nextID;
         reqItemID = BF_Singleton<BF_Table>.Instance.GetTblEnchant(curTblID).priceType;
 
-        _curCoin = BF_Singleton<BF_DataManager>.Instance.playerData._coin;
+        // The balance in the tier's own currency.
+        _curCoin = BF_Singleton<BF_DataManager>.Instance.playerData.Balance(reqItemID);
         _reqCoin = BF_Singleton<BF_Table>.Instance.GetTblEnchant(curTblID).reqNum;
 
 
         _CurentLevelText.text = "Level " + curTblID;
-        // The icon follows the tier's priceType, but the amount shown and compared is always
-        // _coin, whatever the currency.
+        // The icon and the amount shown follow the tier's priceType.
         _CurrentMoneyIcon.sprite = Dradetix_Resource.GetSprite(GetCurrencyIcon((Currency)BF_Singleton<BF_Table>.Instance.GetTblEnchant(curTblID).priceType));
         _CurrentMoney.text = _curCoin.ToString();
         _CurentText.text = BF_Singleton<BF_Table>.Instance.GetTblStringCommon(3011).language[_lang].str;
@@ -110,8 +110,8 @@ public class G2_Enchant : MonoBehaviour
 
     void ButtonLogic()
     {
-        // Affordability is checked against _curCoin alone; reqNum 100 with 100 coins enables the
-        // button.
+        // Affordability is checked against the balance in the tier's currency; reqNum 100 with
+        // 100 coins enables the button.
         if (_curCoin >= _reqCoin)
         {
 
@@ -166,12 +166,12 @@ public class G2_Enchant : MonoBehaviour
         {
             case Currency.ByGlod:
                 BF_Singleton<BF_DataManager>.Instance.playerData.gold -= _reqCoin;
-                EventManager.ChangeMoney(BF_Singleton<BF_DataManager>.Instance.playerData._coin);
+                EventManager.ChangeMoney(BF_Singleton<BF_DataManager>.Instance.playerData.gold);
                 break;
 
             case Currency.ByJewel:
                 BF_Singleton<BF_DataManager>.Instance.playerData._jewel -= _reqCoin;
-                EventManager.ChangeJewel(BF_Singleton<BF_DataManager>.Instance.playerData._coin);
+                EventManager.ChangeJewel(BF_Singleton<BF_DataManager>.Instance.playerData._jewel);
                 break;
 
             case Currency.ByCoin:

@@ -8,7 +8,7 @@ public class G2_LabNotify : MonoBehaviour
 	public bool _enchant;
 	
 	int 	_curTblID;
-	int 	_curCoin;
+	double 	_curCoin;
 	int 	_reqCoin;  
 	double 	_reqGold; 		
 	double 	_curretnGold;
@@ -17,6 +17,10 @@ public class G2_LabNotify : MonoBehaviour
 	{
 		EventManager.OnCheckEverySecound += new EventManager.CheckEverySecound (Check);
 		
+	}
+	void OnDisable()
+	{
+		EventManager.OnCheckEverySecound -= new EventManager.CheckEverySecound (Check);
 	}
 	/// <summary>
 	/// Counts lab upgrades whose gold cost is met; slot 1 always counts, slots 2–6 only when the
@@ -43,9 +47,9 @@ public class G2_LabNotify : MonoBehaviour
 					_num++;
 			}
 		}
-		// Enchanting is flagged separately when coins cover the current ship's enchant
-		// requirement.
-		_curCoin 		= EVVONEX.BF_DataManager.Instance.playerData._coin;
+		// Enchanting is flagged separately when the balance in the enchant's currency covers the
+		// current ship's enchant requirement.
+		_curCoin 		= EVVONEX.BF_DataManager.Instance.playerData.Balance(EVVONEX.BF_Table.Instance.GetTblEnchant(EVVONEX.BF_DataManager.Instance.playerData._btShipID).priceType);
 		_reqCoin  		= EVVONEX.BF_Table.Instance.GetTblEnchant(EVVONEX.BF_DataManager.Instance.playerData._btShipID).reqNum;
 		if(_curCoin >= _reqCoin)
 		{

@@ -83,8 +83,7 @@ public class G2_Laboratory : MonoBehaviour
             _LockbtnTitle.text = BF_Table.Instance.GetTblStringCommon(2885).language[_lang].str;
             _LockbtnText.text = skill.unLockLevel.ToString();
             PlayerData data = BF_DataManager.Instance.playerData;
-            double balance = skill.priceType == (int)Currency.ByJewel ? data._jewel : skill.priceType == (int)Currency.ByCoin ? data._coin : data.gold;
-            Lockbtn.interactable = data._planetID >= skill.unLockLevel && balance >= skill.price;
+            Lockbtn.interactable = data._planetID >= skill.unLockLevel && data.Balance(skill.priceType) >= skill.price;
         }
     }
 

@@ -251,8 +251,16 @@ public class PlayerData : IUserData
         _SkillInfo[3].skillNom = 3001;
         _SkillInfo[3].reqMoney = BF_Table.Instance.GetTblLab(6001).itemValue2;
 
-        // No cost is assigned here, so this skill keeps SkillInfo's default reqMoney of 1.
         _SkillInfo[4].skillNom = 4001;
+        _SkillInfo[4].reqMoney = BF_Table.Instance.GetTblLab(7001).itemValue2;
+    }
+
+    /// <summary>
+    /// The balance in a tbl_Skill or tbl_Enchant priceType (Currency); gold for any other.
+    /// </summary>
+    public double Balance(int priceType)
+    {
+        return priceType == (int)Currency.ByJewel ? _jewel : priceType == (int)Currency.ByCoin ? _coin : gold;
     }
     
 }

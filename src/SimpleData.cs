@@ -68,7 +68,7 @@ public class SkillInfo
     public bool isUnlock;
     public int skillNom;        
     /// <summary>
-    /// Stays 1 unless set; PlayerData.init leaves the last skill at this value.
+    /// Stays 1 unless set; PlayerData.init sets each skill's from its lab.
     /// </summary>
     public int reqMoney = 1;
 }

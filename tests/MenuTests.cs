@@ -153,6 +153,17 @@ public class MenuTests
         Assert.Null(Play.Obj("bs_01(Clone)"));
         Assert.False(Play.Interactable("Enchant_btn"));
 
+        // A tier priced in gold is bought and shown with gold.
+        BF_Table.Instance.GetTblEnchant(2).priceType = (int)Currency.ByGlod;
+        Play.Data.gold = 50;
+        Play.Click("Btn_Enchant_pop");
+        Assert.Equal("50", Play.Text("Enchant_CurrentMoney"));
+        Assert.True(Play.Interactable("Enchant_btn"));
+        Play.Click("Enchant_btn");
+        Assert.Equal(20, Play.Data.gold);
+        Assert.Equal(5, Play.Data._coin);
+        Assert.Equal("20", Play.Text("Gold"));
+
         Play.Data._btShipID = 5;
         Play.Data._coin = 1000;
         Play.Click("Btn_Enchant_pop");

@@ -11,13 +11,14 @@ public class TableTests
         BF_Table.Instance.Init();
         Assert.True(BF_Table.Instance.IsTableComplete());
 
+        BF_Table.Instance.GetTblLab(7001).itemValue2 = 2;
         var data = new PlayerData();
         Assert.Equal(BF_Table.Instance.GetTblLab(2001).itemValue1, data._manualDamage);
         Assert.Equal(BF_Table.Instance.GetTblLab(2002).itemValue1, data._manualDamageNext);
         Assert.Equal(BF_Table.Instance.GetTblLab(4001).itemValue1, data._autoDamage);
         for (int i = 0; i < 7; i++)
             Assert.Equal(BF_Table.Instance.GetTblMissionFormula((i + 1) * 1000 + 1).repeatValue, data._missionInfo[i].targetValue);
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < 5; i++)
             Assert.Equal(BF_Table.Instance.GetTblLab((i + 3) * 1000 + 1).itemValue2, data._SkillInfo[i].reqMoney);
         Assert.Equal(BF_Table.Instance.GetTblLab(1001).price, data._LabInfo[0].reqGold);
     }
