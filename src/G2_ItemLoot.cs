@@ -39,6 +39,10 @@ public class G2_ItemLoot : G2_ItemUse
 			case EVVONEX.ItemType.RandomBox:
 				flyObj = Singleton<ObjectPool>.Instance.PopFromPool("Fly_Eft_Gold");
 				break;
+
+			// Other items have no fly effect.
+			default:
+				return;
 		}
 		// The effect starts where the loot was tapped.
 		flyObj.transform.position = this.transform.position;

@@ -108,12 +108,10 @@ public class G2_Mission : MonoBehaviour
 
     void Next()
     {
-        // The nextID is stored before it is checked, so a final mission leaves missionID at 0.
-        BF_DataManager.Instance.playerData._missionInfo[_missionID].missionID = BF_Table.Instance.GetTblMission(curTblID).nextID;
-
-        // Zero ends the chain; the row keeps its last display and the button stays disabled.
+        // Zero ends the chain; the row keeps its last mission and the button stays disabled.
         if (BF_Table.Instance.GetTblMission(curTblID).nextID != 0)
         {
+            BF_DataManager.Instance.playerData._missionInfo[_missionID].missionID = BF_Table.Instance.GetTblMission(curTblID).nextID;
             ReFresh();
         }
         else

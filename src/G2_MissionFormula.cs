@@ -103,8 +103,6 @@ public class G2_MissionFormula : MonoBehaviour
         // advances.
         if (_current >= _max)
         {
-            BF_DataManager.Instance.playerData._missionInfo[_missionID].missionID = BF_Table.Instance.GetTblMissionFormula(_curTblID).nextID;
-
             if (BF_Table.Instance.GetTblMissionFormula(_curTblID).nextID != 0)
             {
                 // The next entry's repeatValue is added to the current target, so targets keep
@@ -115,6 +113,7 @@ public class G2_MissionFormula : MonoBehaviour
             }
             else
             {
+                // Zero ends the chain; the row keeps its last entry and the button stays disabled.
                 btn.interactable = false;
             }
         }

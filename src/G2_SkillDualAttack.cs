@@ -64,7 +64,8 @@ public class G2_SkillDualAttack : MonoBehaviour
     {
         if (jewel >= BF_DataManager.Instance.playerData._SkillInfo[_SkillID].reqMoney)
         {
-            _skilIOffBtn.interactable = true;
+            // A locked skill stays off, as Start leaves it.
+            _skilIOffBtn.interactable = BF_DataManager.Instance.playerData._SkillInfo[_SkillID].isUnlock;
             _skillOnImage.SetActive(true);
             
         }

@@ -52,6 +52,18 @@ public class MenuTests
         Play.Click("Btn_Mission_pop");
         Assert.Equal("13/16", Play.Text("MissionFormula3_ProgreeText"));
         Assert.False(Play.Interactable("MissionFormula3_btn"));
+
+        // An entry that ends its chain keeps its id, so the row still draws after the claim.
+        BF_Table.Instance.GetTblMissionFormula(4003).maxValue = 16;
+        Play.Data._missionInfo[3].currentValue = 16;
+        Play.Click("Mission_pop_Close");
+        Play.Click("Btn_Mission_pop");
+        Play.Click("MissionFormula3_btn");
+        Assert.Equal(4003, Play.Data._missionInfo[3].missionID);
+        Assert.False(Play.Interactable("MissionFormula3_btn"));
+        Play.Click("Mission_pop_Close");
+        Play.Click("Btn_Mission_pop");
+        Assert.Equal("16/16", Play.Text("MissionFormula3_ProgreeText"));
         Assert.Equal("", Play.Errors.ToString());
     }
 

@@ -104,6 +104,16 @@ public class PlanetTests
         Assert.NotNull(Play.Obj("Fly_Eft_Gold(Clone)"));
         Play.Run(5.1f);
         Assert.Null(Play.Obj("NotifyText"));
+
+        // A buff has no fly effect, and its loot still goes back to the pool.
+        Play.Data._MonsterHP = 1;
+        Play.Fire(1);
+        loot = EngineHost.Objects().First(g => g.activeInHierarchy && g.name.StartsWith("Loot_"));
+        loot.GetComponent<G2_ItemLoot>().itemID = 107;
+        at = Play.Screen(loot.transform.position);
+        Play.Tap(at.x, at.y);
+        Assert.False(loot.activeSelf);
+        Assert.Equal(600, Play.Data._buffInfo[0].time);
     }
 
     [Fact]

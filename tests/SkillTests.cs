@@ -70,6 +70,12 @@ public class SkillTests
     [Fact]
     public void OverdriveDrainsJewelsEachSecondUntilTurnedOffOrEmpty()
     {
+        // Locked, it stays off whatever the jewels.
+        Play.Start();
+        Play.Data._jewel = 3;
+        EventManager.ChangeJewel(3);
+        Assert.False(Play.Interactable("Skill04_skilIOffBtn"));
+
         Unlocked(3);
         Play.Click("Skill04_skilIOffBtn");
         Assert.NotNull(Play.Obj("Skill04_skilIOnBtn"));
