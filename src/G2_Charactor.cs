@@ -24,6 +24,8 @@ public class G2_Charactor : MonoBehaviour
 
 	private Coroutine _dualattack;
 
+	private InputTouch.OnTouchDown _onTouchDown;
+
 	private Vector3 _SC_Pivot_L;
 
 	private Vector3 _SC_Pivot_R;
@@ -52,9 +54,14 @@ public class G2_Charactor : MonoBehaviour
 
 	private void Awake()
 	{
-		// Subscribed in Awake and never removed, so the handler outlives OnDisable and still fires
-		// while this object is inactive.
+		// Subscribed in Awake and removed only in OnDestroy, so the handler outlives OnDisable and
+		// still fires while this object is inactive.
 		AddTouchListener();
+	}
+
+	private void OnDestroy()
+	{
+		InputTouch.onTouchDown -= _onTouchDown;
 	}
 
 	private void Start()
@@ -65,7 +72,7 @@ public class G2_Charactor : MonoBehaviour
 
 	private void AddTouchListener()
 	{
-		InputTouch.onTouchDown += delegate(Vector3 pos)
+		_onTouchDown = delegate(Vector3 pos)
 		{
 			// Touches at or beyond the screen's right or top edge are ignored, so they trigger
 			// neither the effect nor a shot.
@@ -82,6 +89,7 @@ public class G2_Charactor : MonoBehaviour
 				Click();
 			}
 		};
+		InputTouch.onTouchDown += _onTouchDown;
 	}
 
 	private void OnEnable()
@@ -261,8 +269,8 @@ public class G2_Charactor : MonoBehaviour
 				n++;
 				yield return new WaitForSeconds(1f);
 			}
-			// where selects the damage source: 7 manual, 8 auto, 9 both; any other value fires a
-			// zero-damage shot.
+			// where selects the damage source: 7 manual, 8 auto, 9 the sum of both; any other value
+			// fires a zero-damage shot.
 			if (where == 7)
 			{
 				tempDamage = (int)((float)BF_Singleton<BF_DataManager>.Instance.playerData._manualDamage * BF_Singleton<BF_DataManager>.Instance.playerData._manualTapScaler * (float)amount * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[0].value) * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[3].value));
@@ -273,7 +281,7 @@ public class G2_Charactor : MonoBehaviour
 			}
 			if (where == 9)
 			{
-				tempDamage = (int)((float)BF_Singleton<BF_DataManager>.Instance.playerData._manualDamage * BF_Singleton<BF_DataManager>.Instance.playerData._ActiveManualTapScaler * (float)amount) * (int)((float)BF_Singleton<BF_DataManager>.Instance.playerData._autoDamage * BF_Singleton<BF_DataManager>.Instance.playerData._autoTapScaler * (float)amount * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[0].value) * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[3].value));
+				tempDamage = (int)((float)BF_Singleton<BF_DataManager>.Instance.playerData._manualDamage * BF_Singleton<BF_DataManager>.Instance.playerData._ActiveManualTapScaler * (float)amount) + (int)((float)BF_Singleton<BF_DataManager>.Instance.playerData._autoDamage * BF_Singleton<BF_DataManager>.Instance.playerData._autoTapScaler * (float)amount * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[0].value) * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[3].value));
 			}
 			GameObject bullet03_Right = Singleton<ObjectPool>.Instance.PopFromPool("Bullet_ScAtOnce");
 			bullet03_Right.transform.position = _SC_Pivot_Center;
@@ -328,6 +336,7 @@ public class G2_Charactor : MonoBehaviour
 		if (_dualattack != null)
 		{
 			StopCoroutine(_dualattack);
+			_dualattack = null;
 			_isOnSkill04 = false;
 			EventManager.SetOnIncAllDeamgeEnd();
 		}

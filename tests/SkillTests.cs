@@ -65,6 +65,14 @@ public class SkillTests
         Play.Click("SkillBtnMoney03");
         Play.Run(2.5f);
         Assert.Equal(1e6 - 50, Play.Data._MonsterHP);
+
+        // Source 9 adds the manual and the drone damage: 10 * 5 + 50 * 5.
+        Unlocked(20);
+        BF_Table.Instance.GetTblLab(5001).itemValue3 = 9;
+        Play.Data._MonsterHP = 1e6;
+        Play.Click("SkillBtnMoney03");
+        Play.Run(2.5f);
+        Assert.Equal(1e6 - 300, Play.Data._MonsterHP);
     }
 
     [Fact]
