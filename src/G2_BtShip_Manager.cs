@@ -35,8 +35,9 @@ public class G2_BtShip_Manager : MonoBehaviour
     {
         if (_BtShip!= null)
         {
-            // Destroy takes effect at the end of the frame, so for that frame the old and new
-            // ships both exist.
+            // Destroy takes effect at the end of the frame, so the old ship is hidden first: the
+            // pivots looked up by name once the new one loads are the new ship's.
+            _BtShip.SetActive(false);
             Destroy(_BtShip);
         }
         LoadBtShip();

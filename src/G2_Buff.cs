@@ -37,11 +37,10 @@ public class G2_Buff : MonoBehaviour {
           
             this.transform.gameObject.SetActive(true);
             TimeSpan t = TimeSpan.FromSeconds(time);
-            // Above an hour only whole hours show; t.Hours leaves out days, so 25 hours shows as
-            // 01 hr.
+            // Above an hour only whole hours show, days included: 25 hours shows as 25 hr.
             if (time > 3600)
             {
-                _remainingTimeText.text = string.Format("{0:00} hr", t.Hours);
+                _remainingTimeText.text = string.Format("{0:00} hr", (int)t.TotalHours);
             }
             else
             {

@@ -172,8 +172,6 @@ public class G2_Exploration : MonoBehaviour
         // Mission slot 5 counts completed explorations.
         BF_Singleton<BF_DataManager>.Instance.playerData._missionInfo[5].currentValue += 1;
 
-        ReFresh();
-
         if (BF_Singleton<BF_Table>.Instance.GetTblExp(_curTblID).nextID != 0)
         {
             BF_Singleton<BF_DataManager>.Instance.playerData._ExplorationInfo[_expID].ExpID = BF_Singleton<BF_Table>.Instance.GetTblExp(_curTblID).nextID;
@@ -188,5 +186,8 @@ public class G2_Exploration : MonoBehaviour
             // At the last tier the ID stays, but the cooldown still restarts.
             BF_Singleton<BF_DataManager>.Instance.playerData._ExplorationInfo[_expID].time = BF_Singleton<BF_Table>.Instance.GetTblExp(_curTblID).coolTime * (1 - BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[11].value);
         }
+
+        // Redrawn once the tier and the cooldown are set.
+        ReFresh();
     }
 }

@@ -53,10 +53,10 @@ public class G2_GameManager : MonoBehaviour {
 	/// </summary>
 	void SetDragThreshold()
 	{
-		if (eventSystem != null)
+		// Screen.dpi is 0 when unknown; the EventSystem's own threshold then stays.
+		if (eventSystem != null && Screen.dpi > 0)
 		{
-			// The cast truncates, and Screen.dpi can be 0 when unknown, which gives a threshold of
-			// 0.
+			// The cast truncates.
 			eventSystem.pixelDragThreshold = (int)(dragThresholdCM * Screen.dpi / inchToCm);
 		}
 	}

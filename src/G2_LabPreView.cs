@@ -71,11 +71,12 @@ public class G2_LabPreView : MonoBehaviour
 	
 	void LevelUpCheck()
 	{
-		// Only lab slot 0 shows the level-up button here; other slots hide it.
+		// Only lab slot 0 shows the level-up button here; other slots hide it. It is on below the
+		// max level while gold covers the price.
 		if (_labID == 0) 
 		{
 			_btnLevelUp.transform.gameObject.SetActive(true);
-			if (BF_DataManager.Instance.playerData._LabInfo [_labID].level >= _maxLevel) 
+			if (BF_DataManager.Instance.playerData._LabInfo [_labID].level < _maxLevel && _curMoney >= _reqMoney) 
 			{
 				_btnLevelUp.interactable = true;
 			} 

@@ -89,10 +89,15 @@ public class LabTests
 
         Play.Click("Lab0_Icon");
         Assert.Equal(0, Play.Get<G2_LabPreView>("LabPreView")._labID);
-        Play.Data._LabInfo[0].level = 10;
-        Play.Get<G2_LabPreView>("LabPreView").LevelUp();
+        Assert.True(Play.Interactable("LabPreView_btnLevelUp"));
+        Play.Click("LabPreView_btnLevelUp");
         Play.Run(1.1f);
         Assert.Equal(1002, Play.Data._LabInfo[0].labID);
         Assert.Null(Play.Obj("LabPreView"));
+
+        // At the max level the preview's button stays off.
+        Play.Data._LabInfo[0].level = 10;
+        Play.Click("Lab0_Icon");
+        Assert.False(Play.Interactable("LabPreView_btnLevelUp"));
     }
 }
