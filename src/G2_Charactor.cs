@@ -76,13 +76,13 @@ public class G2_Charactor : MonoBehaviour
 		{
 			// Touches at or beyond the screen's right or top edge are ignored, so they trigger
 			// neither the effect nor a shot.
-			if ((float)Screen.width > pos.x && (float)Screen.height > pos.y)
+			if (Screen.width > pos.x && Screen.height > pos.y)
 			{
 				// The depth puts the converted point on the click effect's plane; the world
 				// position is then flattened to z = 0.
-				Vector3 vector = new Vector3(pos.x, pos.y, 0f - Camera.main.transform.position.z + (float)_clickEft.transform.position.z);
-				Vector3 vector2 = Camera.main.ScreenToWorldPoint(vector);
-				_clickEft.transform.position = new Vector3(vector2.x, vector2.y, 0f);
+				Vector3 screenPoint = new Vector3(pos.x, pos.y, -Camera.main.transform.position.z + _clickEft.transform.position.z);
+				Vector3 worldPoint = Camera.main.ScreenToWorldPoint(screenPoint);
+				_clickEft.transform.position = new Vector3(worldPoint.x, worldPoint.y, 0f);
 				// Clear before Play in Click restarts the burst at the new position instead of
 				// blending with the previous tap's particles.
 				_clickEft.Clear();
@@ -112,13 +112,13 @@ public class G2_Charactor : MonoBehaviour
 	{
 		// Pivots are looked up by scene name after a ship swap; if the new ship has no Pivot_L the
 		// previous positions are kept.
-		if ((bool)GameObject.Find("Pivot_L"))
+		if (GameObject.Find("Pivot_L"))
 		{
 			_SC_Pivot_L = GameObject.Find("Pivot_L").transform.position;
 			_SC_Pivot_R = GameObject.Find("Pivot_R").transform.position;
 			_SC_Pivot_Center = GameObject.Find("Pivot_Center").transform.position;
 		}
-		if ((Object)_fireEftCenter == null)
+		if (_fireEftCenter == null)
 		{
 			_fireEftCenter = GameObject.Find("Effect_AttackAtOnece").GetComponent<ParticleSystem>();
 		}
@@ -126,7 +126,7 @@ public class G2_Charactor : MonoBehaviour
 
 	private void DronPivotInit()
 	{
-		if ((bool)GameObject.Find("DronPivot_L"))
+		if (GameObject.Find("DronPivot_L"))
 		{
 			_Dron_Pivot_L = GameObject.Find("DronPivot_L").transform.position;
 			_Dron_Pivot_R = GameObject.Find("DronPivot_R").transform.position;
@@ -140,52 +140,52 @@ public class G2_Charactor : MonoBehaviour
 		bool isCritical = false;
 		// Range with int bounds excludes the upper value, so this yields 1 to 99; a combined
 		// probability of 99 or more therefore always crits.
-		int num = UnityEngine.Random.Range(1, 100);
+		int roll = UnityEngine.Random.Range(1, 100);
 		// Enchant bonus stored as a percent, e.g. upGradEft2 = 25 gives a factor of 1.25.
-		float num2 = 1f + (float)BF_Singleton<BF_Table>.Instance.GetTblEnchant(BF_Singleton<BF_DataManager>.Instance.playerData._btShipID).upGradEft2 / 100f;
+		float enchantRate = 1f + BF_Singleton<BF_Table>.Instance.GetTblEnchant(BF_Singleton<BF_DataManager>.Instance.playerData._btShipID).upGradEft2 / 100f;
 		// Critical chance is the collection effect in slot 9 plus the base manual chance, compared
 		// against the 1–99 roll.
-		if (num <= BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[9].value + BF_Singleton<BF_DataManager>.Instance.playerData._manualCriticalProb)
+		if (roll <= BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[9].value + BF_Singleton<BF_DataManager>.Instance.playerData._manualCriticalProb)
 		{
 			// Only the critical branch applies slot 8 (critical damage) and the critical rate.
 			// E.g. 100 × 1 × 1 × 1.2 × 1.1 × 1 × 1 × 1.25 × 2 = 330 after truncation.
-			tempDamage = (int)((float)BF_Singleton<BF_DataManager>.Instance.playerData._manualDamage * BF_Singleton<BF_DataManager>.Instance.playerData._manualTapScaler * BF_Singleton<BF_DataManager>.Instance.playerData._ActiveManualTapScaler * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[8].value) * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[1].value) * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[0].value) * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._buffInfo[0].BuffValue) * num2 * BF_Singleton<BF_DataManager>.Instance.playerData._manualCriticalDemageRate);
+			tempDamage = (int)((float)BF_Singleton<BF_DataManager>.Instance.playerData._manualDamage * BF_Singleton<BF_DataManager>.Instance.playerData._manualTapScaler * BF_Singleton<BF_DataManager>.Instance.playerData._ActiveManualTapScaler * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[8].value) * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[1].value) * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[0].value) * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._buffInfo[0].BuffValue) * enchantRate * BF_Singleton<BF_DataManager>.Instance.playerData._manualCriticalDemageRate);
 			isCritical = true;
 		}
 		else
 		{
-			tempDamage = (int)((float)BF_Singleton<BF_DataManager>.Instance.playerData._manualDamage * BF_Singleton<BF_DataManager>.Instance.playerData._manualTapScaler * BF_Singleton<BF_DataManager>.Instance.playerData._ActiveManualTapScaler * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[1].value) * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[0].value) * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._buffInfo[0].BuffValue) * num2);
+			tempDamage = (int)((float)BF_Singleton<BF_DataManager>.Instance.playerData._manualDamage * BF_Singleton<BF_DataManager>.Instance.playerData._manualTapScaler * BF_Singleton<BF_DataManager>.Instance.playerData._ActiveManualTapScaler * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[1].value) * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[0].value) * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._buffInfo[0].BuffValue) * enchantRate);
 		}
 		EventManager.OnStarCraftAttak();
 		// A scaler of exactly 1 means skill 01 is inactive; any other value switches to the
 		// dual-shot bullets.
 		if (BF_Singleton<BF_DataManager>.Instance.playerData._manualTapScaler == 1f)
 		{
-			GameObject gameObject = Singleton<ObjectPool>.Instance.PopFromPool("Bullet_ScNormal_Right");
-			gameObject.transform.position = _SC_Pivot_R;
-			G2_Bullet01 g2_Bullet = gameObject.GetComponent<G2_Bullet01>();
+			GameObject bullet_Right = Singleton<ObjectPool>.Instance.PopFromPool("Bullet_ScNormal_Right");
+			bullet_Right.transform.position = _SC_Pivot_R;
+			G2_Bullet01 bullet = bullet_Right.GetComponent<G2_Bullet01>();
 			// Only the right bullet carries damage and the critical flag; the left one is spawned
 			// for visuals with whatever values it had.
-			g2_Bullet._damage = tempDamage;
-			g2_Bullet._type = BulletType.Normal;
-			g2_Bullet._isCirtical = isCritical;
-			gameObject.SetActive(value: true);
-			GameObject gameObject2 = Singleton<ObjectPool>.Instance.PopFromPool("Bullet_ScNormal_Left");
-			gameObject2.transform.position = _SC_Pivot_L;
-			gameObject2.SetActive(value: true);
+			bullet._damage = tempDamage;
+			bullet._type = BulletType.Normal;
+			bullet._isCirtical = isCritical;
+			bullet_Right.SetActive(true);
+			GameObject bullet_Left = Singleton<ObjectPool>.Instance.PopFromPool("Bullet_ScNormal_Left");
+			bullet_Left.transform.position = _SC_Pivot_L;
+			bullet_Left.SetActive(true);
 		}
 		else
 		{
-			GameObject gameObject3 = Singleton<ObjectPool>.Instance.PopFromPool("Bullet_ScInc_Right");
-			gameObject3.transform.position = _SC_Pivot_R;
-			G2_Bullet01 g2_Bullet2 = gameObject3.GetComponent<G2_Bullet01>();
-			g2_Bullet2._damage = tempDamage;
-			g2_Bullet2._type = BulletType.Dual;
-			g2_Bullet2._isCirtical = isCritical;
-			gameObject3.SetActive(value: true);
-			GameObject gameObject4 = Singleton<ObjectPool>.Instance.PopFromPool("Bullet_ScInc_Left");
-			gameObject4.transform.position = _SC_Pivot_L;
-			gameObject4.SetActive(value: true);
+			GameObject bullet_Right = Singleton<ObjectPool>.Instance.PopFromPool("Bullet_ScInc_Right");
+			bullet_Right.transform.position = _SC_Pivot_R;
+			G2_Bullet01 bullet = bullet_Right.GetComponent<G2_Bullet01>();
+			bullet._damage = tempDamage;
+			bullet._type = BulletType.Dual;
+			bullet._isCirtical = isCritical;
+			bullet_Right.SetActive(true);
+			GameObject bullet_Left = Singleton<ObjectPool>.Instance.PopFromPool("Bullet_ScInc_Left");
+			bullet_Left.transform.position = _SC_Pivot_L;
+			bullet_Left.SetActive(true);
 		}
 	}
 
@@ -225,7 +225,7 @@ public class G2_Charactor : MonoBehaviour
 			yield return new WaitForSeconds(delytime);
 			// Pivots are read after the delay so the drone's position after its launch is used.
 			DronPivotInit();
-			int nTime = (int)(((float)duration - (float)delytime) / attackspeed);
+			int nTime = (int)((duration - delytime) / attackspeed);
 			int n = 0;
 			while (nTime > n)
 			{
@@ -237,10 +237,10 @@ public class G2_Charactor : MonoBehaviour
 				bullet._damage = (int)((float)BF_Singleton<BF_DataManager>.Instance.playerData._manualDamage * ((float)BF_Singleton<BF_DataManager>.Instance.playerData._autoDamage * 0.01) * BF_Singleton<BF_DataManager>.Instance.playerData._ActiveManualTapScaler * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[0].value) * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._buffInfo[1].BuffValue) * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[2].value));
 				bullet._type = BulletType.Normal;
 				bullet_Dron_Right.transform.position = _Dron_Pivot_R;
-				bullet_Dron_Right.SetActive(value: true);
+				bullet_Dron_Right.SetActive(true);
 				GameObject bullet_Dron_Left = Singleton<ObjectPool>.Instance.PopFromPool("Bullet_Dron01_Left");
 				bullet_Dron_Left.transform.position = _Dron_Pivot_L;
-				bullet_Dron_Left.SetActive(value: true);
+				bullet_Dron_Left.SetActive(true);
 				EventManager.DronHit2();
 				n++;
 				yield return new WaitForSeconds(attackspeed);
@@ -259,7 +259,7 @@ public class G2_Charactor : MonoBehaviour
 			BF_Singleton<BF_DataManager>.Instance.playerData._missionInfo[6].currentValue++;
 			int n = 0;
 			int tempDamage = 0;
-			if ((Object)_fireEftCenter == null)
+			if (_fireEftCenter == null)
 			{
 				_fireEftCenter = GameObject.Find("Effect_AttackAtOnece").GetComponent<ParticleSystem>();
 			}
@@ -273,22 +273,22 @@ public class G2_Charactor : MonoBehaviour
 			// fires a zero-damage shot.
 			if (where == 7)
 			{
-				tempDamage = (int)((float)BF_Singleton<BF_DataManager>.Instance.playerData._manualDamage * BF_Singleton<BF_DataManager>.Instance.playerData._manualTapScaler * (float)amount * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[0].value) * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[3].value));
+				tempDamage = (int)((float)BF_Singleton<BF_DataManager>.Instance.playerData._manualDamage * BF_Singleton<BF_DataManager>.Instance.playerData._manualTapScaler * amount * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[0].value) * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[3].value));
 			}
 			if (where == 8)
 			{
-				tempDamage = (int)((float)BF_Singleton<BF_DataManager>.Instance.playerData._autoDamage * BF_Singleton<BF_DataManager>.Instance.playerData._autoTapScaler * (float)amount * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[0].value) * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[3].value));
+				tempDamage = (int)(BF_Singleton<BF_DataManager>.Instance.playerData._autoDamage * BF_Singleton<BF_DataManager>.Instance.playerData._autoTapScaler * amount * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[0].value) * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[3].value));
 			}
 			if (where == 9)
 			{
-				tempDamage = (int)((float)BF_Singleton<BF_DataManager>.Instance.playerData._manualDamage * BF_Singleton<BF_DataManager>.Instance.playerData._ActiveManualTapScaler * (float)amount) + (int)((float)BF_Singleton<BF_DataManager>.Instance.playerData._autoDamage * BF_Singleton<BF_DataManager>.Instance.playerData._autoTapScaler * (float)amount * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[0].value) * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[3].value));
+				tempDamage = (int)((float)BF_Singleton<BF_DataManager>.Instance.playerData._manualDamage * BF_Singleton<BF_DataManager>.Instance.playerData._ActiveManualTapScaler * amount) + (int)(BF_Singleton<BF_DataManager>.Instance.playerData._autoDamage * BF_Singleton<BF_DataManager>.Instance.playerData._autoTapScaler * amount * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[0].value) * (1f + BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[3].value));
 			}
 			GameObject bullet03_Right = Singleton<ObjectPool>.Instance.PopFromPool("Bullet_ScAtOnce");
 			bullet03_Right.transform.position = _SC_Pivot_Center;
 			G2_Bullet01 bullet = bullet03_Right.GetComponent<G2_Bullet01>();
 			bullet._damage = tempDamage;
 			bullet._type = BulletType.AtOnce;
-			bullet03_Right.SetActive(value: true);
+			bullet03_Right.SetActive(true);
 			_eft_plasma.GetComponent<Animator>().SetTrigger("Shot");
 			_isOnSkill03 = false;
 		}
@@ -301,8 +301,6 @@ public class G2_Charactor : MonoBehaviour
 	public IEnumerator ActiveIncAllDemage(float scaler)
 	{
 		BF_Singleton<BF_DataManager>.Instance.playerData._ActiveManualTapScaler = 1f + scaler;
-		int curtbl = BF_Singleton<BF_DataManager>.Instance.playerData._LabInfo[5].labID;
-		_ = BF_Singleton<BF_Table>.Instance.GetTblLab(curtbl).itemValue1;
 		while (BF_Singleton<BF_DataManager>.Instance.playerData._jewel >= BF_Singleton<BF_DataManager>.Instance.playerData._SkillInfo[3].reqMoney)
 		{
 			yield return new WaitForSeconds(1f);
@@ -326,8 +324,7 @@ public class G2_Charactor : MonoBehaviour
 
 	public void DeActiveIncAllDemage(GameObject obj)
 	{
-		Dradetix_Toggle component = GameObject.Find("Skill04").GetComponent<Dradetix_Toggle>();
-		component.SetOff();
+		GameObject.Find("Skill04").GetComponent<Dradetix_Toggle>().SetOff();
 		DeActiveIncAllDemage();
 	}
 
