@@ -51,50 +51,50 @@ public class G2_Cheat : MonoBehaviour
 	{
 		// int.Parse throws on empty or non-numeric text, so a blank field aborts the whole level
 		// change.
-		int num = int.Parse(_planetNum.text);
-		if (num > 1000)
+		int planet = int.Parse(_planetNum.text);
+		if (planet > 1000)
 		{
 			// Planet is clamped to 1–1000 and monster to 0–9.
-			num = 1000;
+			planet = 1000;
 		}
-		else if (num < 1)
+		else if (planet < 1)
 		{
-			num = 1;
+			planet = 1;
 		}
-		BF_Singleton<BF_DataManager>.Instance.playerData._planetID = num;
-		int num2 = int.Parse(_monsterNum.text);
-		if (num2 > 9)
+		BF_Singleton<BF_DataManager>.Instance.playerData._planetID = planet;
+		int monster = int.Parse(_monsterNum.text);
+		if (monster > 9)
 		{
-			num2 = 9;
+			monster = 9;
 		}
-		else if (num2 < 0)
+		else if (monster < 0)
 		{
-			num2 = 0;
+			monster = 0;
 		}
-		BF_Singleton<BF_DataManager>.Instance.playerData._monsterID = num2;
+		BF_Singleton<BF_DataManager>.Instance.playerData._monsterID = monster;
 	}
 
 	public void ChangeGold()
 	{
-		double d = int.Parse(_goldAmount.text);
-		BF_Singleton<BF_DataManager>.Instance.playerData.gold += d;
-		EventManager.ChangeMoney(d);
+		double amount = int.Parse(_goldAmount.text);
+		BF_Singleton<BF_DataManager>.Instance.playerData.gold += amount;
+		EventManager.ChangeMoney(amount);
 	}
 
 	public void ChangeRedJewel()
 	{
-		int num = int.Parse(_redJewelAmount.text);
-		BF_Singleton<BF_DataManager>.Instance.playerData._jewel += num;
+		int amount = int.Parse(_redJewelAmount.text);
+		BF_Singleton<BF_DataManager>.Instance.playerData._jewel += amount;
 		// The event receives the added amount, not the new balance, unlike the skill drain which
 		// sends the total.
-		EventManager.ChangeJewel(num);
+		EventManager.ChangeJewel(amount);
 	}
 
 	public void ChangeGreenJewel()
 	{
-		int num = int.Parse(_greenJewelAmount.text);
-		BF_Singleton<BF_DataManager>.Instance.playerData._coin += num;
-		EventManager.ChangeCoin(num);
+		int amount = int.Parse(_greenJewelAmount.text);
+		BF_Singleton<BF_DataManager>.Instance.playerData._coin += amount;
+		EventManager.ChangeCoin(amount);
 	}
 
 	public void EraseAll()

@@ -127,7 +127,7 @@ public class G2_Collection : MonoBehaviour
 	private void PreView()
 	{
 		_collectionPreViewPop.GetComponent<G2_CollectionPreview>()._collectionID = _collectionID;
-		_collectionPreViewPop.GetComponent<G2_CollectionPreview>()._gameObject = base.gameObject;
+		_collectionPreViewPop.GetComponent<G2_CollectionPreview>()._gameObject = gameObject;
 		Dradetix_Popup.instance.ShowSub(_collectionPreViewPop);
 	}
 

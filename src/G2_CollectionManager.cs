@@ -27,13 +27,13 @@ public class G2_CollectionManager : MonoBehaviour
 	/// </summary>
 	public void ReCalc()
 	{
-		int num = BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo.Length;
-		for (int i = 0; num > i; i++)
+		int effectCount = BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo.Length;
+		for (int i = 0; effectCount > i; i++)
 		{
 			BF_Singleton<BF_DataManager>.Instance.playerData._EffectInfo[i].value = 0f;
 		}
-		int num2 = BF_Singleton<BF_DataManager>.Instance.playerData._CollectionInfo.Length;
-		for (int i = 0; num2 > i; i++)
+		int collectionCount = BF_Singleton<BF_DataManager>.Instance.playerData._CollectionInfo.Length;
+		for (int i = 0; collectionCount > i; i++)
 		{
 			int collectionID = BF_Singleton<BF_DataManager>.Instance.playerData._CollectionInfo[i].collectionID;
 			int type = BF_Singleton<BF_Table>.Instance.GetTblCollection(collectionID).type1;
