@@ -40,7 +40,7 @@ public class Dradetix_Loot : MonoBehaviour
     {
         if (objectToSpawn && t0)
         {
-            GameObject go = Instantiate(objectToSpawn, t0.position, t0.rotation) as GameObject;
+            GameObject go = Instantiate(objectToSpawn, t0.position, t0.rotation);
             if (go)
             {
                 float power = shellBaseForce;
@@ -70,7 +70,7 @@ public class Dradetix_Loot : MonoBehaviour
     {
         if (objectToSpawn && t0)
         {
-            GameObject go = Instantiate(objectToSpawn, t0.position, t0.rotation) as GameObject;
+            GameObject go = Instantiate(objectToSpawn, t0.position, t0.rotation);
             if (go)
             {
                 float rotZ = Random.Range(-3.0f, 3.0f);

@@ -25,7 +25,7 @@ public class G2_BtShip_Manager : MonoBehaviour
         GameObject effectPrefab = Dradetix_Prefeb.GetPrefeb(prefabName);
         // Passing true for worldPositionStays keeps the prefab's world pose instead of placing it
         // relative to this parent.
-        _BtShip = Instantiate(effectPrefab, transform, true) as GameObject;
+        _BtShip = Instantiate(effectPrefab, transform, true);
 
         // Raised after every load, including the first one in Start.
         EventManager.SetBtShipChangeDone();

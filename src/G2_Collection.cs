@@ -91,7 +91,7 @@ public class G2_Collection : MonoBehaviour
 		_Desc.text = BF_Singleton<BF_Table>.Instance.GetTblStringCommon(BF_Singleton<BF_Table>.Instance.GetTblCollection(curTblID).stringID_Desc).language[_lang].str;
 		// A target of 0 makes this a float division by zero (infinity or NaN) rather than an
 		// exception.
-		_Progressbar.fillAmount = (float)current / (float)Target;
+		_Progressbar.fillAmount = (float)current / Target;
 		_sb.Remove(0, _sb.Length);
 		_sb.Append(current);
 		_sb.Append("/");

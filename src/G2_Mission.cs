@@ -77,7 +77,7 @@ public class G2_Mission : MonoBehaviour
         _Title.text = BF_Table.Instance.GetTblStringCommon(BF_Table.Instance.GetTblMission(curTblID).stringID_Name).language[_lang].str;
 
         // Example: current 3, Target 10 gives fill 0.3; Image.fillAmount clamps values above 1.
-        _Progressbar.fillAmount = (float)current / (float)Target;
+        _Progressbar.fillAmount = (float)current / Target;
 
         // Reuses one builder to produce text such as "3/10".
         _sb.Remove(0, _sb.Length);

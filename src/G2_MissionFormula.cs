@@ -69,7 +69,7 @@ public class G2_MissionFormula : MonoBehaviour
 
             _Title.text = BF_Table.Instance.GetTblStringCommon(BF_Table.Instance.GetTblMissionFormula(_curTblID).stringID_Name).language[_lang].str;
 
-            _Progressbar.fillAmount = (float)_current / (float)_target;
+            _Progressbar.fillAmount = (float)_current / _target;
 
             _sb.Remove(0, _sb.Length);
             _sb.Append(_current);
