@@ -26,33 +26,33 @@ T Find<T>(string name, string what) where T : Component
 string line;
 while (!EngineHost.HasQuit && (line = Console.ReadLine()) != null)
 {
-    string[] w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
-    if (w.Length == 0)
+    string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+    if (words.Length == 0)
         continue;
-    switch (w[0])
+    switch (words[0])
     {
         case "tap":
-            EngineHost.Touch(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture));
+            EngineHost.Touch(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
             EngineHost.Step(EngineHost.FrameTime);
             break;
         case "click":
-            if (Find<Button>(w[1], "button") is Button button)
+            if (Find<Button>(words[1], "button") is Button button)
                 button.OnPointerClick(new PointerEventData(EventSystem.current));
             break;
         case "toggle":
-            if (Find<Toggle>(w[1], "toggle") is Toggle toggle)
-                toggle.isOn = w[2] == "on";
+            if (Find<Toggle>(words[1], "toggle") is Toggle toggle)
+                toggle.isOn = words[2] == "on";
             break;
         case "type":
-            if (Find<InputField>(w[1], "input field") is InputField field)
-                field.text = w.Length > 2 ? w[2] : "";
+            if (Find<InputField>(words[1], "input field") is InputField field)
+                field.text = words.Length > 2 ? words[2] : "";
             break;
         case "key":
-            EngineHost.Press(Enum.Parse<KeyCode>(w[1]));
+            EngineHost.Press(Enum.Parse<KeyCode>(words[1]));
             EngineHost.Run(2 * EngineHost.FrameTime);
             break;
         case "wait":
-            EngineHost.Run(float.Parse(w[1], CultureInfo.InvariantCulture));
+            EngineHost.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
             break;
         case "pause":
             EngineHost.Pause();

@@ -181,9 +181,9 @@ public static class GameScenes
         // The popup and its windows; the menu buttons open them.
         Dradetix_Popup popup = Go("Popup", canvas).AddComponent<Dradetix_Popup>();
         Transform menu = Go("Menu", canvas).transform;
-        Transform p = popup.transform;
+        Transform popupRoot = popup.transform;
 
-        GameObject lab = Window(p, "Laboratory_pop", 8001, menu, popup);
+        GameObject lab = Window(popupRoot, "Laboratory_pop", 8001, menu, popup);
         lab.AddComponent<G2_LaboratoryManager>();
         GameObject labPreview = SubWindow(lab.transform, "LabPreView", popup);
         G2_LabPreView labPreviewer = labPreview.AddComponent<G2_LabPreView>();
@@ -204,7 +204,7 @@ public static class GameScenes
         labSub._tabNotify = labNotify;
         Wire(labSub, "LabSub");
 
-        GameObject mission = Window(p, "Mission_pop", 8002, menu, popup);
+        GameObject mission = Window(popupRoot, "Mission_pop", 8002, menu, popup);
         Transform formulas = Go("MissionFormulaContents", mission.transform).transform;
         for (int i = 0; i < 7; i++)
         {
@@ -218,7 +218,7 @@ public static class GameScenes
         missionSub._tabNotify = missionNotify;
         Wire(missionSub, "MissionSub");
 
-        GameObject exploration = Window(p, "Exploration_pop", 8003, menu, popup);
+        GameObject exploration = Window(popupRoot, "Exploration_pop", 8003, menu, popup);
         exploration.AddComponent<G2_FacilitiesManager>();
         Transform expRows = Go("ExplorationContents", exploration.transform).transform;
         for (int i = 0; i < 7; i++)
@@ -238,7 +238,7 @@ public static class GameScenes
         expSub._tabNotify = expNotify;
         Wire(expSub, "ExpSub");
 
-        GameObject collection = Window(p, "Collection_pop", 8004, menu, popup);
+        GameObject collection = Window(popupRoot, "Collection_pop", 8004, menu, popup);
         GameObject colPreview = SubWindow(collection.transform, "CollectionPreview", popup);
         Wire(colPreview.AddComponent<G2_CollectionPreview>(), "ColPreview");
         Transform colRows = Go("CollectionContents", collection.transform).transform;
@@ -252,7 +252,7 @@ public static class GameScenes
         }
         Wire(Go("CollectionInfo", collection.transform).AddComponent<G2_ShowCollectionInfo>(), "Info");
 
-        GameObject enchantWnd = Window(p, "Enchant_pop", 8005, menu, popup);
+        GameObject enchantWnd = Window(popupRoot, "Enchant_pop", 8005, menu, popup);
         G2_Enchant enchant = enchantWnd.AddComponent<G2_Enchant>();
         enchant._CutScenePop = SubWindow(enchantWnd.transform, "EnchantCutScene", popup);
         G2_EnchantCutScene cutScene = enchant._CutScenePop.AddComponent<G2_EnchantCutScene>();
@@ -260,7 +260,7 @@ public static class GameScenes
         cutScene._CurrentBTShipSprite.gameObject.AddComponent<SpriteRenderer>();
         Wire(enchant, "Enchant", "_btn");
 
-        GameObject option = Window(p, "Option_pop", 8006, menu, popup);
+        GameObject option = Window(popupRoot, "Option_pop", 8006, menu, popup);
         Transform languages = Go("Language_Tbtn", option.transform).transform;
         BetterToggleGroup group = languages.gameObject.AddComponent<BetterToggleGroup>();
         for (int i = (int)c_langauge_type.ko; i < (int)c_langauge_type.num; i++)
@@ -275,29 +275,29 @@ public static class GameScenes
         options.Sound = soundToggle.transform;
         options.SoundEffect = effectToggle.transform;
 
-        GameObject shop = Window(p, "Shop_pop", 8007, menu, popup);
+        GameObject shop = Window(popupRoot, "Shop_pop", 8007, menu, popup);
         for (int i = 1; i <= 4; i++)
         {
             string product = BF_Table.Instance.GetTblShop(i).productID;
             Btn(shop.transform, "Shop_Pack" + i).onClick.AddListener(() => IAP_manager.BuyProductID(product));
         }
 
-        GameObject cheat = Window(p, "Cheat_pop", 0, menu, popup);
+        GameObject cheat = Window(popupRoot, "Cheat_pop", 0, menu, popup);
         G2_Cheat cheats = cheat.AddComponent<G2_Cheat>();
         Wire(cheats, "Cheat");
         Btn(cheat.transform, "Btn_ResetData").onClick.AddListener(gm.ResetData);
         Btn(cheat.transform, "Btn_PurchaseTest").onClick.AddListener(gm.purchasetest);
 
-        GameObject message = Window(p, "Message_pop", 8012, null, popup);
+        GameObject message = Window(popupRoot, "Message_pop", 8012, null, popup);
         message.AddComponent<G2_MessagePop>()._msgText = Label(message.transform, "MessageText");
         gm._msgPop = message;
 
-        GameObject tutorial = Window(p, "Tutorial_pop", 7002, null, popup);
+        GameObject tutorial = Window(popupRoot, "Tutorial_pop", 7002, null, popup);
         LocalString tutorialText = tutorial.GetComponent<LocalString>();
         tutorialText.locasDatas.Add(new LocalData { _stringID = 7003, _text = Label(tutorial.transform, "TutorialText") });
         Go("PopUpManager").AddComponent<G2_PopUpManager>()._tutorial = tutorial;
 
-        GameObject quit = Window(p, "Quit_pop", 8008, null, popup);
+        GameObject quit = Window(popupRoot, "Quit_pop", 8008, null, popup);
         quit.AddComponent<Dradetix_QuitWndManager>();
         Btn(quit.transform, "Quit").onClick.AddListener(gm.Quit);
         gm.wnd = quit;
